@@ -19,6 +19,8 @@ namespace EasyTask_Manager
 		private int size = 10024;
 
 		private delegate void UpdateUI(String sMessage);
+		private UpdateUI a;
+		private deselectUI b;
 		private event UpdateUI m_finishedWiFiSync
 		{
 			add { a += value; }
@@ -35,11 +37,6 @@ namespace EasyTask_Manager
 		public string[,] catsProjects = new string[350, 3];
 		public string[,] catsContext = new string[350, 3];
         
-		public frmEasyTask()
-		{
-			InitializeComponent();
-		}
-
 		private void frmEasyTask_Load(object sender, EventArgs e)
 		{
             string dbpath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);

@@ -14,8 +14,8 @@ namespace EasyTask_Manager
 		private const string NoDate = "0000-00-00 00:00:00";
 		private const string SyncDateFormat = "yyyy-MM-dd HH:mm:ss zz00";
 		private const string MissingOnlineId = "nooidonlinenone";
-		private const string ImportUrl = "http://sync.example/api/winImportFileV5.php";
-		private const string ExportUrl = "http://sync.example/api/winExportFileV7.php";
+		private static string ImportUrl { get { return EasyTask_Manager.Properties.Settings.Default.syncServer + "/api/winImportFileV5.php"; } }
+		private static string ExportUrl { get { return EasyTask_Manager.Properties.Settings.Default.syncServer + "/api/winExportFileV7.php"; } }
 
 		/// <summary>
 		/// Synchronises the task list with Outlook and with the online account,

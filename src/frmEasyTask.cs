@@ -343,14 +343,6 @@ namespace EasyTask_Manager
 
         #region Refreshing Methods
 
-        #region Delegates Signatures
-
-        public delegate void UpdateUI();
-
-        public delegate void deselectUI();
-
-        #endregion
-
         #region Delegates Methods
 
         /// <summary>
@@ -361,7 +353,7 @@ namespace EasyTask_Manager
         {
             if (InvokeRequired)
             {
-                this.Invoke(refreshUIHandler);
+                this.Invoke(refreshUIHandler, "");
             }
             else
             {
@@ -401,54 +393,11 @@ namespace EasyTask_Manager
         public void stopDelegate()
         {
 
-            refreshUIHandler = new UpdateUI(this.refreshUI);
+            refreshUIHandler = delegate { this.refreshUI(); };
             deselectUIHandler = new deselectUI(this.deselect);
             return;
         }
         #endregion
-
-        #endregion
-
-        #region Main Form
-
-        private void frmEasyTask_Load(object sender, EventArgs e)
-        {
-            this.connect_to_db();
-
-            easyTaskDataSetTableAdapters.categoriesTableAdapter categoriesTableAdapter = new easyTaskDataSetTableAdapters.categoriesTableAdapter();
-            easyTaskDataSet.categoriesDataTable dt = new easyTaskDataSet.categoriesDataTable();
-            dt = categoriesTableAdapter.GetDataMain();
-            // Builds the category tree only when GetDataMain returns more than one row.
-            if (!(dt.Rows.Count <= 1))
-            {
-                RecurseNode(null, 0);
-            }
-            // The grid is loaded after the tree, so a category chosen while the tree is built is
-            // already set when the grid fills.
-            this.datagridview2();
-            datagridview_part();
-        }
-
-        #endregion
-
-        #region Action Context Menu
-
-        private void editActionToolStripMenuItem1_Click(object sender, EventArgs e)
-        {
-            openEditAction();
-        }
-
-        private void removeActionToolStripMenuItem1_Click(object sender, EventArgs e)
-        {
-            // RemoveCurrent only marks the row deleted in the DataSet. Update sends the DELETE to
-            // the database, and EndEdit before it commits any pending edit so that edit is saved
-            // too.
-            this.actionsBindingSource.RemoveCurrent();
-            this.actionsBindingSource.EndEdit();
-            this.actionsTableAdapter.Update(easyTaskDataSet);
-            datagridview_part();
-
-        }
 
         #endregion
 
@@ -489,22 +438,6 @@ namespace EasyTask_Manager
 
 
         #region Search Option
-
-        private void toolStripSearchBtn_Click(object sender, EventArgs e)
-        {
-            if (this.toolStripSearchTxt.Text != "")
-            {
-
-                // An empty search box leaves the current filter unchanged. The Cancel button is
-                // what clears the search.
-                this.actionsBindingSource.Filter = "Description LIKE '%" + escapeLikeValue(this.toolStripSearchTxt.Text) + "%'";
-            }
-        }
-
-        private void toolStripCancelSearchBtn_Click(object sender, EventArgs e)
-        {
-            this.refreshItems();
-        }
 
         /// <summary>
         /// Applies the same search when focus leaves the box, so the search runs without clicking
@@ -573,6 +506,13 @@ namespace EasyTask_Manager
             server.BeginReceiveFrom(buff, 0, buff.Length, SocketFlags.None, ref epSender, new AsyncCallback(socket), null);
         }
 
+        private void socket(IAsyncResult iar)
+        {
+            EndPoint epSender = new IPEndPoint(IPAddress.Any, 0);
+            server.EndReceiveFrom(iar, ref epSender);
+            getMsg();
+        }
+
         delegate void SetLbAbout(int first);
 
         private void SetPage(int first) //handles error when listview is called from different thread then created 
@@ -587,6 +527,11 @@ namespace EasyTask_Manager
         #endregion
 
         #region Data Operations
+        private void datagridview_part()
+        {
+            this.actionsTableAdapter.Fill(this.easyTaskDataSet.actions);
+        }
+
         private void refreshItems()
         {
             // Rows whose completed value is null count as 0 and stay visible. Only rows with
@@ -636,32 +581,5 @@ namespace EasyTask_Manager
 
         #endregion
 
-        #region Help and Support Menu
-
-        private void aboutEasyTaskToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void buyFullVersionToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void documentationToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void contactUsToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void supportOnlineToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void checkForUpdateToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-        }
-
-        #endregion
     }
 }
