@@ -98,8 +98,9 @@ namespace EasyTask_Manager
                     if (str == "completed")
                     {                        
                         // Completed tasks come from a separate dataset, so the grid is rebound
-                        // away from actionsBindingSource and its filter.
-                        dataGridView1.DataSource = CompletedDataSet.completed;
+                        // away from actionsBindingSource and its filter, to CompletedBS, whose
+                        // current row Un-Complete removes.
+                        dataGridView1.DataSource = CompletedBS;
                         unCompleteActionToolStripMenuItem.Enabled = true;
                         dataGridView1.Columns[1].Visible = false;
                     }

@@ -296,7 +296,7 @@ namespace EasyTask_Manager
                         this.actionsTableAdapter.Fill(this.easyTaskDataSet.actions);
                         this.CompletedBS.RemoveCurrent();
                         this.CompletedBS.EndEdit();
-                        this.completedTableAdapter.Update(this.easyTaskDataSet.completed);
+                        this.completedTableAdapter.Update(this.CompletedDataSet.completed);
                     }
                 }
                 frmAct.Close();
