@@ -46,8 +46,10 @@ namespace EasyTask_Manager
                 // NEW:Get the category the node is closest to...
                 string category = myNode.Parent.Text;
 
-                // If the node is in the Calendar, make the row in the data set equal to this task
-                if (category == "Categories" && myNode.Name != "older" && myNode.Name != "completed")
+                // If the node is in the Calendar, make the row in the data set equal to this task. The
+                // date nodes are named by the view they show, so each gives a date that view holds.
+                int days = myNode.Name == "today" ? 0 : myNode.Name == "tomorrow" ? 1 : myNode.Name == "next7" ? 7 : -1;
+                if (category == "Categories" && days > -1)
                 {
                     // Get the id of the item to change
                     string rowId = (string)e.Data.GetData(typeof(System.String));
@@ -56,7 +58,7 @@ namespace EasyTask_Manager
                     // Use the FindByid function from the dataset to update the row to the value of the calendar date
                     easyTaskDataSet.actionsRow selectedRow = this.easyTaskDataSet.actions.FindByid(id);
                     selectedRow.BeginEdit();
-                    selectedRow.calDate = System.Convert.ToDateTime(myNode.Name);
+                    selectedRow.calDate = DateTime.Today.AddDays(days);
                     selectedRow.dateEntered = currenttime;
                     selectedRow.EndEdit();
                     actionsTableAdapter.Update(selectedRow);
