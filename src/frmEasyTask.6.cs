@@ -165,7 +165,9 @@ namespace EasyTask_Manager
             {
                 indexVal = -1;
             }
-            if (indexVal != -1)
+            // Under Mono the event also comes while a removed row is still the current one, with
+            // no values left in its cells.
+            if (indexVal != -1 && dataGridView1[2, indexVal].Value != null)
             {
                 // Convert.ToDateTime reads these strings with the current culture and throws on an
                 // empty cell.
