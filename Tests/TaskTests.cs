@@ -1,7 +1,10 @@
+using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using EasyTask_Manager;
+using EasyTask_Manager.easyTaskDataSetTableAdapters;
 using Xunit;
 
 namespace Tests
@@ -11,6 +14,7 @@ namespace Tests
         [Fact]
         public void StartCreatesTheDatabaseWithTheDefaultProjectAndTheTree()
         {
+            // App queues the frmBuy answer at start and its Dispose fails unless the demo notice was shown.
             using (App app = new App())
             {
                 Assert.True(File.Exists(App.DataFile("easyTask.mdb")));
@@ -36,6 +40,239 @@ namespace Tests
                 app.Click("addNewActionToolStripMenuItem");
                 Assert.Equal(new[] { "Buy milk" }, App.Descriptions());
             }
+        }
+
+        [Fact]
+        public void EditTaskSavesItButIsRefusedInTheCompletedView()
+        {
+            using (App app = new App())
+            {
+                Complete(app, "Done");
+                app.AddTask("Old");
+                app.Current("Old");
+                app.Expect<frmAddAction>(f => { App.Type(f, "txtAction", "New"); App.Ok(f); });
+                app.Click("editActionToolStripMenuItem");
+                Assert.Equal(new[] { "New" }, App.Descriptions());
+
+                app.Select("completed");
+                app.ExpectMessage(DialogResult.OK);
+                app.Click("editActionToolStripMenuItem");
+                Assert.Equal(new[] { "New" }, App.Descriptions());
+                Assert.Equal(new[] { "Done" }, App.Descriptions("completed"));
+            }
+        }
+
+        [Fact]
+        public void RemoveTaskDeletesItAndLogsD()
+        {
+            using (App app = new App())
+            {
+                app.AddTask("Keep");
+                app.AddTask("Gone");
+                app.Current("Gone");
+                app.ExpectMessage(DialogResult.Yes);
+                app.Click("removeActionToolStripMenuItem");
+                Assert.Equal(new[] { "Keep" }, App.Descriptions());
+                Assert.StartsWith("D<:>Gone<:>", File.ReadAllLines(App.DataFile("DelComp.txt")).Single());
+            }
+        }
+
+        [Fact]
+        public void CompleteMovesAPlainTaskAndMovesARepeatingOnesDueDate()
+        {
+            using (App app = new App())
+            {
+                app.AddTask("Water plants", Every2Days);
+                app.Current("Water plants");
+                app.Click("actionCompletedToolStripMenuItem");
+                AssertMovedOn("Water plants");
+                Assert.Empty(App.Rows("completed"));
+
+                Complete(app, "Once");
+                Assert.Equal(new[] { "Water plants" }, App.Descriptions());
+                Assert.Equal(new[] { "Once" }, App.Descriptions("completed"));
+                Assert.StartsWith("C<:>Once<:>", File.ReadAllLines(App.DataFile("DelComp.txt")).Single());
+            }
+        }
+
+        [Fact]
+        public void GridCheckBoxCompletesPlainAndRepeatingTasks()
+        {
+            using (App app = new App())
+            {
+                app.AddTask("Once");
+                CheckBox(app, "Once");
+                Assert.Empty(App.Rows("actions"));
+                Assert.Equal(new[] { "Once" }, App.Descriptions("completed"));
+                Assert.StartsWith("C<:>Once<:>", File.ReadAllLines(App.DataFile("DelComp.txt")).Single());
+                app.AddTask("Water plants", Every2Days);
+                CheckBox(app, "Water plants");
+                AssertMovedOn("Water plants");
+                Assert.Single(App.Rows("completed"));
+            }
+        }
+
+        [Fact]
+        public void UnCompleteMovesTheTaskBackToActions()
+        {
+            using (App app = new App())
+            {
+                Complete(app, "Back");
+                app.Select("completed");
+                app.Current("Back");
+                app.Expect<frmAddAction>(f => App.Ok(f));
+                app.Click("unCompleteActionToolStripMenuItem");
+                Assert.Equal(new[] { "Back" }, App.Descriptions());
+                Assert.Empty(App.Rows("completed"));
+            }
+        }
+
+        [Fact]
+        public void ClearCompletedEmptiesTheCompletedTable()
+        {
+            using (App app = new App())
+            {
+                Complete(app, "A");
+                Complete(app, "B");
+                app.Select("completed");
+                app.ExpectMessage(DialogResult.Yes);
+                app.Click("clearCompletedToolStripMenuItem");
+                Assert.Empty(App.Rows("completed"));
+            }
+        }
+
+        [Fact]
+        public void DragOntoProjectContextAndDateNodesRefilesTheTask()
+        {
+            using (App app = new App())
+            {
+                AddCategory(app, "Home", false);
+                AddCategory(app, "Phone", true);
+                app.AddTask("Call mum");
+                string id = App.Rows("actions")[0]["id"].ToString();
+                Drop(app, id, app.Node("Home"));
+                Drop(app, id, app.Node("Phone"));
+                Assert.Equal("Home", App.Rows("actions")[0]["project"]);
+                Assert.Equal("Phone", App.Rows("actions")[0]["context"]);
+                Drop(app, id, app.Node("Tomorrow"));
+                Assert.Equal(DateTime.Today.AddDays(1), ((DateTime)App.Rows("actions")[0]["calDate"]).Date);
+            }
+        }
+
+        [Fact]
+        public void SearchFiltersByPrefixAndCancelShowsAll()
+        {
+            using (App app = new App())
+            {
+                app.AddTask("Buy milk");
+                app.AddTask("Rebuy soap");
+                app.AddTask("Call Bob");
+                app.Click("searchToolStripMenuItem");
+                ToolStripTextBox box = app.Get<ToolStripTextBox>("toolStripSearchTxt");
+                Assert.True(box.Visible);
+                box.Text = "bu";
+                App.Call(box, "OnKeyUp", new KeyEventArgs(Keys.U));
+                app.Pump();
+                Assert.Equal(new[] { "Buy milk" }, Shown(app));
+                app.Click("toolStripCancelSearchBtn");
+                Assert.False(box.Visible);
+                Assert.Equal(3, Shown(app).Length);
+            }
+        }
+
+        [Fact]
+        public void HotKeyOpensQuickAddAndStoresTheTask()
+        {
+            using (App app = new App())
+            {
+                app.Expect<QuickAdd>(f => { App.Type(f, "txtAction", "Quick one"); App.Ok(f); });
+                HotKey(app);
+                Assert.Equal(new[] { "Quick one" }, App.Descriptions());
+            }
+        }
+
+        [Fact]
+        public void DemoCapAllowsTheTwentyFirstTaskThenRefusesAddAndHotKey()
+        {
+            using (App app = new App())
+            {
+                easyTaskDataSet data = new easyTaskDataSet();
+                for (int i = 0; i < 20; i++)
+                    data.actions.Rows.Add(null, DateTime.Today, "T" + i, DateTime.Now, " ", null, "EasyTask", "None", 1, "None", "X", "None", DateTime.Today);
+                new actionsTableAdapter().Update(data.actions);
+                app.Select("inbox");
+                app.Select("Categories");
+                app.AddTask("T20");
+                Assert.Equal(21, App.Rows("actions").Length);
+
+                app.ExpectMessage(DialogResult.OK);
+                app.Expect<frmBuy>(f => f.Close());
+                app.Click("addNewActionToolStripMenuItem");
+                app.ExpectMessage(DialogResult.OK);
+                app.Expect<frmBuy>(f => f.Close());
+                HotKey(app);
+                Assert.Equal(21, App.Rows("actions").Length);
+            }
+        }
+
+        private static void Complete(App app, string description)
+        {
+            app.AddTask(description);
+            app.Current(description);
+            app.Click("tbtCompleted");
+        }
+
+        private static void Every2Days(frmAddAction f)
+        {
+            App.Field<ComboBox>(f, "cmbRecType").SelectedIndex = 1;
+            App.Field<RadioButton>(f, "rbDEvery").Checked = true;
+            App.Type(f, "txtDNumDays", "2");
+        }
+
+        private static void AssertMovedOn(string description)
+        {
+            System.Data.DataRow row = App.Rows("actions").Single(r => r["description"].ToString() == description);
+            Assert.Equal("D2", row["extra1"]);
+            Assert.True(((DateTime)row["dueDate"]).Date > DateTime.Today);
+        }
+
+        private static void CheckBox(App app, string description)
+        {
+            app.Current(description);
+            App.Call(app.Grid, "OnCellClick", new DataGridViewCellEventArgs(app.Grid.Columns["completeTask"].Index, app.Grid.CurrentRow.Index));
+            app.Pump();
+        }
+
+        private static void AddCategory(App app, string name, bool context)
+        {
+            app.Expect<frmAddCat>(f =>
+            {
+                App.Type(f, "txtName", name);
+                App.Field<RadioButton>(f, context ? "rbContext" : "rbProjects").Checked = true;
+                App.Ok(f);
+            });
+            app.Click("addNewCategoryToolStripMenuItem");
+        }
+
+        private static void Drop(App app, string id, TreeNode node)
+        {
+            TreeView tree = app.Get<TreeView>("tvCats");
+            node.EnsureVisible();
+            Rectangle b = node.Bounds;
+            Point p = tree.PointToScreen(new Point(b.X + b.Width / 2, b.Y + b.Height / 2));
+            App.Call(tree, "OnDragDrop", new DragEventArgs(new DataObject(id), 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+            app.Pump();
+        }
+
+        private static string[] Shown(App app)
+        {
+            return app.Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value.ToString()).ToArray();
+        }
+
+        private static void HotKey(App app)
+        {
+            App.Call(app.Form, "WndProc", Message.Create(app.Form.Handle, 0x312, (IntPtr)1, IntPtr.Zero));
+            app.Pump();
         }
     }
 }
