@@ -193,6 +193,16 @@ namespace EasyTask_Manager
          ***** Some helping functions.  *****
          **********************************************************************************************/
 
+        /// <summary>
+        /// Opens a file or a web page with the desktop's handler. Mono's Process.Start of a
+        /// document or an address fails here before it runs xdg-open, so that is started itself;
+        /// xdg-open reads a backslash in a file name as an escape, so each is doubled.
+        /// </summary>
+        private static void open(string target)
+        {
+            Process.Start("xdg-open", "'" + target.Replace("\\", "\\\\") + "'");
+        }
+
         /******************
          * PRINT()
          * **************/
@@ -335,7 +345,7 @@ namespace EasyTask_Manager
             textIn.Close();
             textOut.Close();
             // Launch the printing preview
-            Process.Start(f);
+            open(f);
 
         } // end print
 
@@ -409,17 +419,17 @@ namespace EasyTask_Manager
 
         private void buyFullVersionToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start("http://www.vendor.example/buyEasyTask.php");
+            open("http://www.vendor.example/buyEasyTask.php");
         }
 
         private void contactUsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start("http://www.vendor.example/contact.html");
+            open("http://www.vendor.example/contact.html");
         }
 
         private void toolStripButton1_Click(object sender, EventArgs e)
         {
-            Process.Start("http://www.vendor.example/buyEasyTask.php");
+            open("http://www.vendor.example/buyEasyTask.php");
         }
 
         private void slowDB()
@@ -436,12 +446,12 @@ namespace EasyTask_Manager
         #region Menu Strip Calls
         private void documentationToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start("Doc.htm");
+            open("Doc.htm");
         }
 
         private void supportOnlineToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start("http://www.vendor.example/EasyTaskDoc.php");
+            open("http://www.vendor.example/EasyTaskDoc.php");
         }
 
         private void exportInPlainTToolStripMenuItem_Click(object sender, EventArgs e)
@@ -473,7 +483,7 @@ namespace EasyTask_Manager
                 textOut.WriteLine(s);
             }
             textOut.Close();
-            System.Diagnostics.Process.Start(f);
+            open(f);
         }
 
         private void exportToCSVToolStripMenuItem_Click(object sender, EventArgs e)
@@ -502,7 +512,7 @@ namespace EasyTask_Manager
                 textOut.WriteLine(s);
             }
             textOut.Close();
-            System.Diagnostics.Process.Start(f);
+            open(f);
         }
 
         private void clearCompletedToolStripMenuItem_Click(object sender, EventArgs e)

@@ -202,7 +202,7 @@ namespace EasyTask_Manager
         }
         private void checkForUpdateToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("http://www.taskupdates.example/windows/checkUpgrade.php?ver=2.8"); 
+            open("http://www.taskupdates.example/windows/checkUpgrade.php?ver=2.8"); 
         }
         /// <summary>
         /// Saves edits from a grid cell, such as a checkbox, at once and then reloads so the grid
