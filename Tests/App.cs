@@ -30,6 +30,23 @@ namespace Tests
         static App()
         {
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            // What the program opens (pages, files) is recorded by an xdg-open of the tests' own.
+            string bin = Path.Combine(Path.GetTempPath(), "opener" + Environment.TickCount);
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> " + Opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        /// <summary>The file where each page or file that the program opened is listed.</summary>
+        public static readonly string Opened = Path.Combine(Path.GetTempPath(), "opened" + Environment.TickCount + ".txt");
+
+        /// <summary>Waits a little for the opener to list what the program opened.</summary>
+        public static string[] OpenedTargets()
+        {
+            for (int i = 0; i < 50 && !File.Exists(Opened); i++)
+                System.Threading.Thread.Sleep(100);
+            return File.Exists(Opened) ? File.ReadAllLines(Opened) : new string[0];
         }
 
         public App(bool fresh = true)
