@@ -41,12 +41,16 @@ namespace Tests
         /// <summary>The file where each page or file that the program opened is listed.</summary>
         public static readonly string Opened = Path.Combine(Path.GetTempPath(), "opened" + Environment.TickCount + ".txt");
 
-        /// <summary>Waits a little for the opener to list what the program opened.</summary>
-        public static string[] OpenedTargets()
+        /// <summary>Whether the program opened target, waiting a little for the opener to list it.</summary>
+        public static bool WasOpened(string target)
         {
-            for (int i = 0; i < 50 && !File.Exists(Opened); i++)
+            for (int i = 0; i < 50; i++)
+            {
+                if (File.Exists(Opened) && File.ReadAllLines(Opened).Contains(target))
+                    return true;
                 System.Threading.Thread.Sleep(100);
-            return File.Exists(Opened) ? File.ReadAllLines(Opened) : new string[0];
+            }
+            return false;
         }
 
         public App(bool fresh = true)

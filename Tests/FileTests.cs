@@ -78,7 +78,7 @@ namespace Tests
                 App.Setting("fullPrint", false);
                 string d = DateTime.Today.AddDays(3).ToString("MM/dd");
                 Assert.Matches("Start:" + d + ".*Due:" + d + ".*Ring first", File.ReadAllText(App.DataFile("tempPrint.htm")));
-                Assert.Contains(App.DataFile("tempPrint.htm"), App.OpenedTargets());
+                Assert.True(App.WasOpened(App.DataFile("tempPrint.htm")));
             }
         }
 
@@ -100,8 +100,8 @@ namespace Tests
                 Assert.Equal(new[] { "DueDate  Task  CompletedDate   Notes   Project   Context   Importance   CalDate", "" }, txt.Take(2));
                 Assert.Equal(5, txt.Length);
                 Assert.Contains(string.Join(" ", a1), txt);
-                Assert.Contains(App.DataFile("export.csv"), App.OpenedTargets());
-                Assert.Contains(App.DataFile("export.txt"), App.OpenedTargets());
+                Assert.True(App.WasOpened(App.DataFile("export.csv")));
+                Assert.True(App.WasOpened(App.DataFile("export.txt")));
             }
         }
 
@@ -186,7 +186,7 @@ namespace Tests
                 app.Expect<frmAbout>(f => { name = App.Field<Label>(f, "label1").Text; App.Ok(f); });
                 app.Click("aboutEasyTaskToolStripMenuItem");
                 Assert.Equal("EasyTask Manager", name);
-                Assert.Contains("Doc.htm", App.OpenedTargets());
+                Assert.True(App.WasOpened("Doc.htm"));
             }
         }
     }

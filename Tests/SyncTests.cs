@@ -72,7 +72,6 @@ namespace Tests
                 Swap(b, a);
                 using (App app = new App(false))
                 {
-                    app.Get<TreeView>("tvCats").SelectedNode = app.Node("EasyTask"); // the grid shows only "Pay rent"
                     app.Current("Pay rent");
                     app.ExpectMessage(DialogResult.Yes);
                     app.Click("removeActionToolStripMenuItem");
@@ -171,6 +170,8 @@ namespace Tests
                             answer = e.ToString();
                         }
                     });
+                    // AcceptConn changes the grid's tables on a pool thread; the grid painting meanwhile can crash libgdiplus.
+                    app.Form.Hide();
                     wifiDone = false;
                     phone.Start();
                     Stopwatch watch = Stopwatch.StartNew();
