@@ -160,6 +160,30 @@ namespace Tests
         }
 
         [Fact]
+        public void TasksWithoutDatesCanBeSelectedEditedAndCompletedAndSomedayListsThem()
+        {
+            using (App app = new App())
+            {
+                app.AddTask("No due", f => App.Field<CheckBox>(f, "chbDueDate").Checked = false);
+                app.AddTask("No start", f => App.Field<CheckBox>(f, "chbStartDate").Checked = false);
+                app.AddTask("Neither", f => { App.Field<CheckBox>(f, "chbDueDate").Checked = false; App.Field<CheckBox>(f, "chbStartDate").Checked = false; });
+                app.Select("someday");
+                Assert.Equal(new[] { "Neither", "No due" }, Shown(app).OrderBy(s => s));
+                Assert.Equal("Total Actions:2", app.Get<ToolStripStatusLabel>("lblStatus").Text);
+                app.Select("Projects");
+                foreach (string task in new[] { "No due", "No start", "Neither" })
+                    app.Current(task);
+                app.Expect<frmAddAction>(f => { App.Type(f, "txtAction", "Nothing"); App.Ok(f); });
+                app.Click("editActionToolStripMenuItem");
+                app.Current("No start");
+                app.Click("tbtCompleted");
+                Assert.Equal(new[] { "No due", "Nothing" }, App.Descriptions());
+                Assert.Equal(new[] { "No start" }, App.Descriptions("completed"));
+                Assert.All(App.Rows("actions"), r => Assert.Equal(DateTime.MinValue, r["dueDate"]));
+            }
+        }
+
+        [Fact]
         public void SearchFiltersByPrefixAndCancelShowsAll()
         {
             using (App app = new App())

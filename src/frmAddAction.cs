@@ -1018,7 +1018,7 @@ namespace EasyTask_Manager
             {
                 // The disabled picker still shows today, so ticking the box again starts from
                 // there.
-                txtDueDate.Text = System.DateTime.Now.ToString();
+                txtDueDate.Value = System.DateTime.Now;
                 txtDueDate.Enabled = false;
                 chbDueDate.Checked = false;
             }
@@ -1032,7 +1032,7 @@ namespace EasyTask_Manager
             }
             else
             {
-                txtCalDate.Text = System.DateTime.Now.ToString();
+                txtCalDate.Value = System.DateTime.Now;
                 txtCalDate.Enabled = false;
                 chbStartDate.Checked = false;
             }

@@ -842,6 +842,7 @@ namespace EasyTask_Manager
             // txtPreviewDueDate
             // 
             this.txtPreviewDueDate.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.actionsBindingSource, "dueDate", true));
+            this.txtPreviewDueDate.DataBindings[0].Format += new System.Windows.Forms.ConvertEventHandler(this.previewDate_Format);
             this.txtPreviewDueDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.txtPreviewDueDate.Location = new System.Drawing.Point(75, 35);
             this.txtPreviewDueDate.Name = "txtPreviewDueDate";
@@ -860,6 +861,7 @@ namespace EasyTask_Manager
             // txtPreviewCalDate
             // 
             this.txtPreviewCalDate.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.actionsBindingSource, "calDate", true));
+            this.txtPreviewCalDate.DataBindings[0].Format += new System.Windows.Forms.ConvertEventHandler(this.previewDate_Format);
             this.txtPreviewCalDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.txtPreviewCalDate.Location = new System.Drawing.Point(250, 35);
             this.txtPreviewCalDate.Name = "txtPreviewCalDate";
@@ -1065,5 +1067,15 @@ namespace EasyTask_Manager
         }
 
         #endregion
+
+        /// <summary>
+        /// A date picker takes no date before DateTimePicker.MinimumDateTime, so "no date"
+        /// (DateTime.MinValue) is shown as that minimum.
+        /// </summary>
+        private void previewDate_Format(object sender, System.Windows.Forms.ConvertEventArgs e)
+        {
+            if (e.Value is System.DateTime && (System.DateTime)e.Value < System.Windows.Forms.DateTimePicker.MinimumDateTime)
+                e.Value = System.Windows.Forms.DateTimePicker.MinimumDateTime;
+        }
     }
 }
