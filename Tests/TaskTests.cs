@@ -27,18 +27,37 @@ namespace Tests
         }
 
         [Fact]
-        public void AddTaskSavesItAndAnEmptyDescriptionIsRefused()
+        public void AddTaskSavesIt()
         {
             using (App app = new App())
             {
                 app.AddTask("Buy milk");
                 Assert.Equal(new[] { "Buy milk" }, App.Descriptions());
                 Assert.Equal(1, app.Grid.RowCount);
+            }
+        }
 
-                app.Expect<frmAddAction>(f => App.Ok(f));
+        [Fact]
+        public void AnEmptiedTitleKeepsTheEditDialogOpenAndTheRepeatCodeIsSavedWithTheNewTitle()
+        {
+            using (App app = new App())
+            {
+                app.AddTask("Book club", Every2Days);
+                app.Current("Book club");
+                bool openAfterEmpty = false;
+                app.Expect<frmAddAction>(f =>
+                {
+                    App.Type(f, "txtAction", "");
+                    App.Ok(f);
+                    openAfterEmpty = f.Visible && f.DialogResult == DialogResult.None;
+                    App.Type(f, "txtAction", "Book club meeting");
+                    App.Ok(f);
+                });
                 app.ExpectMessage(DialogResult.OK);
-                app.Click("addNewActionToolStripMenuItem");
-                Assert.Equal(new[] { "Buy milk" }, App.Descriptions());
+                app.Click("editActionToolStripMenuItem");
+                Assert.True(openAfterEmpty);
+                Assert.Equal(new[] { "Book club meeting" }, App.Descriptions());
+                Assert.Equal("D2", App.Rows("actions")[0]["extra1"]);
             }
         }
 
@@ -216,26 +235,28 @@ namespace Tests
         }
 
         [Fact]
-        public void DemoCapAllowsTheTwentyFirstTaskThenRefusesAddAndHotKey()
+        public void DemoCapAllowsTheTwentiethTaskThenRefusesAddAndHotKeyInAnyView()
         {
             using (App app = new App())
             {
                 easyTaskDataSet data = new easyTaskDataSet();
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < 19; i++)
                     data.actions.Rows.Add(null, DateTime.Today, "T" + i, DateTime.Now, " ", null, "EasyTask", "None", 1, "None", "X", "None", DateTime.Today);
                 new actionsTableAdapter().Update(data.actions);
                 app.Select("inbox");
                 app.Select("Categories");
-                app.AddTask("T20");
-                Assert.Equal(21, App.Rows("actions").Length);
+                app.AddTask("T19");
+                Assert.Equal(20, App.Rows("actions").Length);
 
+                app.Select("someday");
+                Assert.Equal(0, app.Grid.RowCount);
                 app.ExpectMessage(DialogResult.OK);
                 app.Expect<frmBuy>(f => f.Close());
                 app.Click("addNewActionToolStripMenuItem");
                 app.ExpectMessage(DialogResult.OK);
                 app.Expect<frmBuy>(f => f.Close());
                 HotKey(app);
-                Assert.Equal(21, App.Rows("actions").Length);
+                Assert.Equal(20, App.Rows("actions").Length);
             }
         }
 

@@ -293,7 +293,6 @@ namespace EasyTask_Manager
             // 
             // cmdOk
             // 
-            this.cmdOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.cmdOk.Location = new System.Drawing.Point(317, 338);
             this.cmdOk.Name = "cmdOk";
             this.cmdOk.Size = new System.Drawing.Size(75, 23);
@@ -916,7 +915,7 @@ namespace EasyTask_Manager
             }
             notesStr = txtNotes.Text;
             recCode = "None";
-            // Without a title, a message is shown and recCode stays "None".
+            // Without a title, a message is shown and the dialog stays open for one.
             if (this.txtAction.Text == "")
             {
                 MessageBox.Show("Please enter an Action");

@@ -343,11 +343,10 @@ namespace EasyTask_Manager
 
         private void addAction()
         {
-            int actCount = actionsBindingSource.Count;
+            int actCount = easyTaskDataSet.actions.Rows.Count;
             int comCount = CompletedBS.Count;
-            // The cap is checked on the rows visible through the current filters, not on the whole
-            // table, so its result depends on the selected view.
-            if (actCount > 20 || comCount > 20)
+            // The cap is checked on all the open and completed tasks, whatever the selected view.
+            if (actCount >= 20 || comCount >= 20)
             {
                 MessageBox.Show("Sorry. You have reach the maximun number of 20 Tasks for the demo version. Please buy the full version");
                 frmBuy buyscrn = new frmBuy();

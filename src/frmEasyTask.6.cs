@@ -420,12 +420,12 @@ namespace EasyTask_Manager
                 this.WindowState = FormWindowState.Normal;
                 this.Activate();
 
-                Int32 totalActions = this.actionsBindingSource.Count;
+                Int32 totalActions = this.easyTaskDataSet.actions.Rows.Count;
                 Int32 totalDone = this.CompletedBS.Count;
 
-                // The cap is checked against both open and completed tasks, so either list passing
+                // The cap is checked against both open and completed tasks, so either list holding
                 // 20 blocks quick add even if the other is small.
-                if (totalActions > 20 || totalDone > 20)
+                if (totalActions >= 20 || totalDone >= 20)
                 {
                     MessageBox.Show("Sorry. You have reach the maximun number of 20 Tasks for the demo version. Please buy the full version");
                     frmBuy f = new frmBuy();
