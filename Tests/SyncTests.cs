@@ -18,7 +18,6 @@ namespace Tests
     public class SyncTests
     {
         private static readonly string Outlook = Path.Combine(App.Config, "EasyTask", "outlookTasks.txt");
-        private static bool wifiDone;
 
         [Fact]
         public void OnlineSyncCarriesTasksCategoriesAndRemovalsToAnotherCopyOfTheAccount()
@@ -128,60 +127,37 @@ namespace Tests
 
         // All Wi-Fi cases are here: the program never closes its listening socket on port 3467.
         [Fact]
-        public void WifiSyncAppliesThePhonesLinesAndAnswersWithTheTasksAndCategories()
+        public void WifiSyncAppliesThePhonesLinesOnTheWindowsThreadAndKeepsListening()
         {
             foreach (string file in Directory.GetFiles(App.Config, "EasyTask*"))
                 File.Delete(file);
             App.Setting("syncEnabled", "");
             App.Setting("syncEnableOutlook", "");
             App.Setting("wifiSyncEnabled", "Checked");
-            App.Setting("pairediPhone", "phone1");
+            App.Setting("pairediPhone", App.Settings.Properties["pairediPhone"].DefaultValue);
             try
             {
                 using (App app = new App(false))
                 {
                     Assert.True(app.Get<bool>("mPublishing"));
-                    EventInfo finished = typeof(frmEasyTask).GetEvent("m_finishedWiFiSync", BindingFlags.NonPublic | BindingFlags.Instance);
-                    finished.GetAddMethod(true).Invoke(app.Form, new object[] { Delegate.CreateDelegate(finished.EventHandlerType, typeof(SyncTests).GetMethod("WifiFinished", BindingFlags.NonPublic | BindingFlags.Static)) });
                     AddCat(app, "Work", false);
                     AddCat(app, "Errand", true);
                     app.AddTask("Edit me", f => App.Type(f, "cmbProject", "Work"));
                     app.AddTask("Remove me");
                     app.AddTask("Complete me");
+                    string oid = App.Rows("actions").Single(r => r["description"].ToString() == "Edit me")["extra2"].ToString();
+                    int window = Thread.CurrentThread.ManagedThreadId;
+                    bool elsewhere = false;
+                    app.Get<easyTaskDataSet>("easyTaskDataSet").actions.RowChanged += (sender, e) => elsewhere |= Thread.CurrentThread.ManagedThreadId != window;
 
-                    string answer = null;
-                    Thread phone = new Thread(() =>
-                    {
-                        try
-                        {
-                            TcpClient client = new TcpClient("127.0.0.1", 3467);
-                            byte[] bytes = Encoding.ASCII.GetBytes(string.Join("<:new:>",
-                                "H<:>phone1", "D<:>Remove me<:>", "C<:>Complete me<:>",
-                                "T<:>Edit me<:><:>Car<:>None<:>1<:>0000-00-00 00:00:00<:>0000-00-00 00:00:00<:>2099-01-01 00:00:00<:>changed<:><:><:>",
-                                "T<:>Phone task<:>Garden<:>Car<:>Someday<:>3<:>2030-05-01 00:00:00<:>0000-00-00 00:00:00<:>2030-01-01 00:00:00<:>from phone<:><:><:>PHONEID00001",
-                                "Z<:>Projects<:>Garden", "Z<:>Context<:>Car", "X<:>Office<:>Projects<:>Work<:>Projects", "I<:>Errand<:>CONTEXT<:>"));
-                            client.GetStream().Write(bytes, 0, bytes.Length);
-                            client.Client.Shutdown(SocketShutdown.Send);
-                            answer = new StreamReader(client.GetStream()).ReadToEnd();
-                            client.Close();
-                        }
-                        catch (Exception e)
-                        {
-                            answer = e.ToString();
-                        }
-                    });
-                    // AcceptConn changes the grid's tables on a pool thread; the grid painting meanwhile can crash libgdiplus.
-                    app.Form.Hide();
-                    wifiDone = false;
-                    phone.Start();
-                    Stopwatch watch = Stopwatch.StartNew();
-                    while ((phone.IsAlive || !wifiDone) && watch.ElapsedMilliseconds < 20000)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(5);
-                    }
-                    Assert.True(wifiDone);
-
+                    // The first phone is paired without a question; a D line after T lines removes the task it names.
+                    string answer = Phone(app, "H<:>phone1", "C<:>Complete me<:>",
+                        "T<:>Edit me<:>Work<:>Car<:>None<:>1<:>0000-00-00 00:00:00<:>0000-00-00 00:00:00<:>2099-01-01 00:00:00<:>changed<:><:><:>" + oid,
+                        "T<:>Phone task<:>Garden<:>Car<:>Someday<:>3<:>2030-05-01 00:00:00<:>0000-00-00 00:00:00<:>2030-01-01 00:00:00<:>from phone<:><:><:>PHONEID00001",
+                        "D<:>Remove me<:>",
+                        "Z<:>Projects<:>Garden", "Z<:>Context<:>Car", "X<:>Office<:>Projects<:>Work<:>Projects", "I<:>Errand<:>CONTEXT<:>");
+                    Assert.False(elsewhere);
+                    Assert.Equal("phone1", App.Settings["pairediPhone"]);
                     Assert.Equal(new[] { "Edit me", "Phone task" }, App.Descriptions());
                     Assert.Equal(new[] { "Complete me" }, App.Descriptions("completed"));
                     DataRow edited = App.Rows("actions").Single(r => r["description"].ToString() == "Edit me");
@@ -197,6 +173,20 @@ namespace Tests
                     Assert.DoesNotContain("T<:>Remove me", answer);
                     Assert.Contains("Z<:>Projects<:>Garden<:><:new:>", answer);
                     Assert.Contains("Z<:>Context<:>Car<:new:>", answer);
+
+                    // A new phone refused is sent nothing and closed; the paired phone's next sync is handled.
+                    app.ExpectMessage(DialogResult.No);
+                    Assert.Equal("", Phone(app, "H<:>phone2", NewTask("Not mine")));
+                    Assert.Contains("T<:>Edit me<:>", Phone(app, "H<:>phone1", NewTask("Second")));
+
+                    // Wi-Fi sync turned off and on again keeps its one listener.
+                    foreach (bool on in new[] { false, true })
+                    {
+                        app.Expect<frmSyncPrefs>(f => { App.Field<CheckBox>(f, "ckbWifi").Checked = on; App.Ok(f); });
+                        app.Click("syncPreferencesToolStripMenuItem");
+                    }
+                    Phone(app, "H<:>phone1", NewTask("Third"));
+                    Assert.Equal(new[] { "Edit me", "Phone task", "Second", "Third" }, App.Descriptions());
                 }
             }
             finally
@@ -243,9 +233,39 @@ namespace Tests
             }
         }
 
-        private static void WifiFinished(string message)
+        private static string NewTask(string description)
         {
-            wifiDone = true;
+            return "T<:>" + description + "<:>EasyTask<:>Car<:>None<:>1<:>2030-05-01 00:00:00<:>0000-00-00 00:00:00<:>2030-01-01 00:00:00<:> <:><:><:>";
+        }
+
+        // Plays the phone: sends the lines, then reads the program's answer while the window handles them.
+        private static string Phone(App app, params string[] lines)
+        {
+            string answer = null;
+            Thread phone = new Thread(() =>
+            {
+                try
+                {
+                    TcpClient client = new TcpClient("127.0.0.1", 3467) { ReceiveTimeout = 5000 };
+                    byte[] bytes = Encoding.ASCII.GetBytes(string.Join("<:new:>", lines));
+                    client.GetStream().Write(bytes, 0, bytes.Length);
+                    client.Client.Shutdown(SocketShutdown.Send);
+                    answer = new StreamReader(client.GetStream()).ReadToEnd();
+                    client.Close();
+                }
+                catch (Exception e)
+                {
+                    answer = e.ToString();
+                }
+            });
+            phone.Start();
+            while (phone.IsAlive)
+            {
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
+            app.Pump();
+            return answer;
         }
 
         // Calls the handler of one line of the server's answer as syncOnline does.

@@ -114,6 +114,11 @@ namespace EasyTask_Manager
 		}
 		private void AcceptConn(IAsyncResult iar)
 		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new AsyncCallback(AcceptConn), iar);
+				return;
+			}
 			this.Invoke(b);
 			Socket oldserver = (Socket)iar.AsyncState;
 			Socket client = oldserver.EndAccept(iar);
@@ -209,6 +214,8 @@ namespace EasyTask_Manager
 									}
 									else
 									{
+										client.Close();
+										oldserver.BeginAccept(new AsyncCallback(AcceptConn), oldserver);
 										return;
 									}
 								}
@@ -514,6 +521,7 @@ namespace EasyTask_Manager
 						if (splits[0] == "D")
 						{
 							taskName = splits[1];
+							checker = "nooidonlinenone";
 							count = dv2.Find(checker);
 							if (count > -1)
 							{

@@ -828,9 +828,9 @@ namespace EasyTask_Manager
                 Properties.Settings.Default.pairediPhone = syncFrom.pairediPhone;
                 Properties.Settings.Default.Save();
 
-                // The listener starts only when Wi-Fi sync goes from off to on, so it is never
-                // bound twice to port 3467. Turning it off here does not close the socket.
-                if (current == "Unchecked" && syncFrom.wifiSyncEnabled == "Checked")
+                // The listener starts only when Wi-Fi sync goes from off to on and none is open yet,
+                // so port 3467 is never bound twice. Turning it off here does not close the socket.
+                if (current == "Unchecked" && syncFrom.wifiSyncEnabled == "Checked" && server == null)
                 {
                     // Establishes a new server object from which the app can listen to incoming connections.
                     server = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);

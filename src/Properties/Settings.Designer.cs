@@ -133,7 +133,7 @@ namespace EasyTask_Manager.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("none")]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
         public string pairediPhone {
             get {
                 return ((string)(this["pairediPhone"]));
