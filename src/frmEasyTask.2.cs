@@ -521,7 +521,7 @@ namespace EasyTask_Manager
 						if (splits[0] == "D")
 						{
 							taskName = splits[1];
-							checker = "nooidonlinenone";
+							checker = MissingOnlineId;
 							count = dv2.Find(checker);
 							if (count > -1)
 							{
