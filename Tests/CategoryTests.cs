@@ -153,7 +153,7 @@ namespace Tests
         [InlineData("Phone", false, "Today")]
         [InlineData("inbox", false, "Yesterday")]
         [InlineData("next", false, "In3")]
-        [InlineData("older", false, "Old")]
+        [InlineData("older", false, "Old Yesterday")]
         [InlineData("today", false, "Today")]
         [InlineData("tomorrow", false, "Tomorrow")]
         [InlineData("next7", false, "In3 Tomorrow")]

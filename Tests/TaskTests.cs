@@ -82,7 +82,7 @@ namespace Tests
         }
 
         [Fact]
-        public void RemoveTaskDeletesItAndLogsD()
+        public void RemoveTaskDeletesItAndLogsDAndInTheCompletedViewRemovesTheCompletedTask()
         {
             using (App app = new App())
             {
@@ -93,6 +93,15 @@ namespace Tests
                 app.Click("removeActionToolStripMenuItem");
                 Assert.Equal(new[] { "Keep" }, App.Descriptions());
                 Assert.StartsWith("D<:>Gone<:>", File.ReadAllLines(App.DataFile("DelComp.txt")).Single());
+
+                Complete(app, "Done");
+                app.Select("completed");
+                app.Current("Done");
+                app.ExpectMessage(DialogResult.Yes);
+                app.Click("removeActionToolStripMenuItem");
+                Assert.Equal(new[] { "Keep" }, App.Descriptions());
+                Assert.Empty(App.Rows("completed"));
+                Assert.Equal(2, File.ReadAllLines(App.DataFile("DelComp.txt")).Length);
             }
         }
 

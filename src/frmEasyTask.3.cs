@@ -67,31 +67,32 @@ namespace EasyTask_Manager
                     if (str == "older")
                     {
                         string oneDayBack = DateTime.Now.AddDays(-1).ToShortDateString();
-                        // The lower bound leaves out placeholder dates at or before this early
-                        // date, which the Someday view picks up instead.
+                        // Dates up to and including yesterday are past due. The lower bound leaves
+                        // out placeholder dates at or before this early date, which the Someday
+                        // view picks up instead.
                         string initDate = Convert.ToDateTime("01/01/1971").ToShortDateString();
                         if (Properties.Settings.Default.useCalDate)
                         {                            
-                            actionsBindingSource.Filter = "calDate < '" + oneDayBack + "' and calDate > '" + initDate + "'";
+                            actionsBindingSource.Filter = "calDate <= '" + oneDayBack + "' and calDate > '" + initDate + "'";
                         }
                         else
                         {                            
-                            actionsBindingSource.Filter = "dueDate < '" + oneDayBack + "' and dueDate > '" + initDate + "'";
+                            actionsBindingSource.Filter = "dueDate <= '" + oneDayBack + "' and dueDate > '" + initDate + "'";
                         }                                                
                     }
 
                     if (str == "future")
                     {
-                        // The future view begins after six days from now, just beyond the range
+                        // The future view begins after seven days from now, just beyond the range
                         // covered by the next-7 view.
-                        string sixDaysfirst = DateTime.Now.AddDays(6).ToShortDateString();
+                        string sevenDaysOn = DateTime.Now.AddDays(7).ToShortDateString();
                         if (Properties.Settings.Default.useCalDate)
                         {
-                            actionsBindingSource.Filter = "calDate > '" + sixDaysfirst + "'";
+                            actionsBindingSource.Filter = "calDate > '" + sevenDaysOn + "'";
                         }
                         else
                         {
-                            actionsBindingSource.Filter = "dueDate > '" + sixDaysfirst + "'";
+                            actionsBindingSource.Filter = "dueDate > '" + sevenDaysOn + "'";
                         }                        
                     }
 
@@ -427,6 +428,15 @@ namespace EasyTask_Manager
                 string res = MessageBox.Show("Are you sure you want to delete this Action?", "Delete Action", MessageBoxButtons.YesNo, MessageBoxIcon.Question).ToString();
                 if (res == "Yes")
                 {
+                    // In the Completed view the grid shows CompletedBS, so its current row is the
+                    // one removed; it was logged when it was completed.
+                    if (selectedCategory == "completed")
+                    {
+                        CompletedBS.RemoveCurrent();
+                        CompletedBS.EndEdit();
+                        completedTableAdapter.Update(CompletedDataSet.completed);
+                        return;
+                    }
                     // The row index is taken before the delete, because RemoveCurrent moves the
                     // current row.
                     int gCurRow = dataGridView1.CurrentRow.Index;
@@ -461,8 +471,8 @@ namespace EasyTask_Manager
                 frmAddAction frmAdd = new frmAddAction();
                 frmAdd.Text = "Edit Action";
                 int curRow = dataGridView1.CurrentRow.Index;
-                // Column 0 holds the row id; Convert.ToInt16 throws once an id goes above 32767.
-                int curRowIndex = Convert.ToInt16(dataGridView1[0, curRow].Value.ToString());
+                // Column 0 holds the row id.
+                int curRowIndex = Convert.ToInt32(dataGridView1[0, curRow].Value.ToString());
                 frmAdd.dueDateStr = dataGridView1[2, curRow].Value.ToString();
                 frmAdd.actionStr = dataGridView1[3, curRow].Value.ToString();
                 frmAdd.projectStr = dataGridView1[7, curRow].Value.ToString();
@@ -517,7 +527,7 @@ namespace EasyTask_Manager
             if (dataGridView1.RowCount > 0)
             {
                 int curRow = dataGridView1.CurrentRow.Index;
-                int curRowIndex = Convert.ToInt16(dataGridView1[0, curRow].Value.ToString());
+                int curRowIndex = Convert.ToInt32(dataGridView1[0, curRow].Value.ToString());
 
                 // A task with an empty or "None" repeat code is moved to the completed table; any
                 // other code keeps the task and moves its dates forward.

@@ -54,7 +54,7 @@ namespace EasyTask_Manager
                     // Get the id of the item to change
                     string rowId = (string)e.Data.GetData(typeof(System.String));
                     // Convert the ID to an integer so it can be used as a primary key
-                    int id = System.Convert.ToInt16(rowId);
+                    int id = System.Convert.ToInt32(rowId);
                     // Use the FindByid function from the dataset to update the row to the value of the calendar date
                     easyTaskDataSet.actionsRow selectedRow = this.easyTaskDataSet.actions.FindByid(id);
                     selectedRow.BeginEdit();
@@ -82,7 +82,7 @@ namespace EasyTask_Manager
                     // Get the id of the item to change
                     string rowId = (string)e.Data.GetData(typeof(System.String));
                     // Convert the ID to an integer so it can be used as a primary key
-                    int id = System.Convert.ToInt16(rowId);
+                    int id = System.Convert.ToInt32(rowId);
                     // Use the FindByid function from the dataset to update the row to the value of the category
                     easyTaskDataSet.actionsRow selectedRow = this.easyTaskDataSet.actions.FindByid(id);
                     selectedRow.BeginEdit();
@@ -98,7 +98,7 @@ namespace EasyTask_Manager
                     // Get the id of the item to change
                     string rowId = (string)e.Data.GetData(typeof(System.String));
                     // Convert the ID to an integer so it can be used as a primary key
-                    int id = System.Convert.ToInt16(rowId);
+                    int id = System.Convert.ToInt32(rowId);
                     // Use the FindByid function from the dataset to update the row to the value of the context
                     easyTaskDataSet.actionsRow selectedRow = this.easyTaskDataSet.actions.FindByid(id);
                     selectedRow.BeginEdit();

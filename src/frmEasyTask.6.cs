@@ -30,10 +30,9 @@ namespace EasyTask_Manager
             System.Data.DataTableReader rdr123 = dt.CreateDataReader();
             int count4 = 0;
 
-            // The buffers have room for 600 project rows; a 601st row overflows the array and
-            // throws.
-            string[,] tasks = new string[600, 3];
-            string[,] newTasks = new string[600, 3];
+            // The buffers have a slot for each project row.
+            string[,] tasks = new string[dt.Rows.Count, 3];
+            string[,] newTasks = new string[dt.Rows.Count, 3];
             while (rdr123.Read())
             {
                 tasks[count4, 0] = rdr123[0].ToString();
@@ -74,7 +73,7 @@ namespace EasyTask_Manager
                         string projTitle = temp;
                         cmbPreviewProject.Items.Add(projTitle);
 
-                        // The scan covers all 600 slots; empty slots are null and are skipped.
+                        // The scan covers every slot; an empty slot is null and is skipped.
                         for (int it = 0; it < tasks.GetLength(0); it++)
                         {
                             if (tasks[it, 1] != null)
@@ -176,9 +175,7 @@ namespace EasyTask_Manager
                 DateTime dueVal = Convert.ToDateTime(dueDate);
                 DateTime calVal = Convert.ToDateTime(calDate);
                 DateTime testVal = Convert.ToDateTime("01/01/1971");
-                // Value.ToString() is called before the null test, so a null Value throws here and
-                // never reaches the second test.
-                if (dataGridView1[12, indexVal].Value.ToString() == "" || dataGridView1[12, indexVal].Value == null)
+                if (dataGridView1[12, indexVal].Value == null || dataGridView1[12, indexVal].Value.ToString() == "")
                 {
                     cmbPreviewStatus.SelectedIndex = 0;
                 }
@@ -244,7 +241,7 @@ namespace EasyTask_Manager
                 frmAddAction frmAct = new frmAddAction();
                 frmAct.Text = "Un-Complete Action";
                 int rowindex = dataGridView1.CurrentRow.Index;
-                Int16 curRow = Convert.ToInt16(dataGridView1[0, rowindex].Value.ToString());
+                int curRow = Convert.ToInt32(dataGridView1[0, rowindex].Value.ToString());
                 frmAct.dueDateStr = dataGridView1[2, rowindex].Value.ToString();
                 frmAct.actionStr = dataGridView1[3, rowindex].Value.ToString();
                 frmAct.projectStr = dataGridView1[7, rowindex].Value.ToString();
@@ -313,7 +310,7 @@ namespace EasyTask_Manager
                 if (dataGridView1.RowCount > 0 && e.RowIndex >= 0)
                 {
                     int rowindex = e.RowIndex;
-                    Int16 curRow = Convert.ToInt16(dataGridView1[0, rowindex].Value.ToString());
+                    int curRow = Convert.ToInt32(dataGridView1[0, rowindex].Value.ToString());
                        // A task with no recurrence code, or "None", is moved to the completed
                        // list. Any other code keeps the task and only moves its dates forward.
                        if (dataGridView1[10, rowindex].Value.ToString() == "" || dataGridView1[10, rowindex].Value.ToString() == "None")

@@ -201,8 +201,8 @@ namespace EasyTask_Manager
 
         /// <summary>
         /// Writes every row and column of dt, in table order, to a file the user picks. The visible
-        /// BindingSource filter does not apply here. Returns false only when an exception was
-        /// caught, so a cancelled dialog also returns true.
+        /// BindingSource filter does not apply here. Returns false when the dialog is cancelled or
+        /// an exception was caught.
         /// </summary>
         public Boolean csvExport(System.Data.DataTable dt)
         {
@@ -257,8 +257,11 @@ namespace EasyTask_Manager
                     Tex.Flush();
                     Tex.Close();
                     fs.Close();
-                    MessageBox.Show(this, "The CSV was successfully written!", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                } 
+                }
+                else
+                {
+                    return false;
+                }
             }
             catch (Exception exp)
             {
@@ -274,7 +277,7 @@ namespace EasyTask_Manager
 
         /// <summary>
         /// Same as csvExport, but separates fields with a tab and writes a .txt file. It also
-        /// returns true when the dialog is cancelled.
+        /// returns false when the dialog is cancelled.
         /// </summary>
         public Boolean exportTXT(System.Data.DataTable dt)
         {
@@ -327,8 +330,10 @@ namespace EasyTask_Manager
                     Tex.Flush();
                     Tex.Close();
                     fs.Close();
-
-                    MessageBox.Show(this, "The Text File was successfully written!", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+                else
+                {
+                    return false;
                 }
             }
             catch (Exception exp)
@@ -428,9 +433,9 @@ namespace EasyTask_Manager
 
         private void onlyNext7DaysMenuItem_Click(object sender, EventArgs e)
         {
-            // Both ends are inclusive, from today up to the same date seven days on. The #
-            // literals use the current culture's short date format.
-            this.actionsBindingSource.Filter = "completed ='0000' AND  DueDate >=#" + DateTime.Now.ToShortDateString() + "#" + " AND DueDate <=#" + DateTime.Now.AddDays(7).ToShortDateString() + "#";
+            // Both ends are inclusive, from today up to the same date seven days on. The quoted
+            // dates are read in the current culture's short date format, as they are written.
+            this.actionsBindingSource.Filter = "completed ='0000' AND  DueDate >='" + DateTime.Now.ToShortDateString() + "'" + " AND DueDate <='" + DateTime.Now.AddDays(7).ToShortDateString() + "'";
 
         }
         #endregion
