@@ -37,27 +37,27 @@ namespace Tests
                 Assert.NotEqual(DayOfWeek.Saturday, next.DayOfWeek);
                 Assert.NotEqual(DayOfWeek.Sunday, next.DayOfWeek);
 
-                next = Next(app, "D3", due);
-                Assert.True(next >= now && next.AddDays(-3) < now, next + " / " + now);
-                Assert.Equal(0, (next - dueUtc).TotalDays % 3);
+                next = Next(app, "D12", due);
+                Assert.True(next >= now && next.AddDays(-12) < now, next + " / " + now);
+                Assert.Equal(0, (next - dueUtc).TotalDays % 12);
 
-                // Day 15 every 2 months, from a due date on the 15th and from one on the 10th.
+                // Day 15 every 12 months, from a due date on the 15th and from one on the 10th.
                 DateTime month = DateTime.Now.AddMonths(-5);
                 foreach (int day in new[] { 15, 10 })
                 {
                     due = new DateTime(month.Year, month.Month, day, 12, 0, 0);
-                    next = Next(app, "M1152", due);
+                    next = Next(app, "M11512", due);
                     Assert.Equal(15, next.Day);
-                    Assert.Equal(0, Months(due, next) % 2);
-                    Assert.True(next > now && next.AddMonths(-2) <= now, next + " / " + now);
+                    Assert.Equal(0, Months(due, next) % 12);
+                    Assert.True(next > now && next.AddMonths(-12) <= now, next + " / " + now);
                 }
 
-                // The 3rd Wednesday every 2 months.
-                next = Next(app, "M23Wed2", due);
+                // The 3rd Wednesday every 12 months.
+                next = Next(app, "M23Wed12", due);
                 Assert.Equal(DayOfWeek.Wednesday, next.DayOfWeek);
                 Assert.Equal(3, (next.Day - 1) / 7 + 1);
-                Assert.Equal(0, Months(due, next) % 2);
-                Assert.True(next > now && Months(now, next) <= 2, next + " / " + now);
+                Assert.Equal(0, Months(due, next) % 12);
+                Assert.True(next > now && Months(now, next) <= 12, next + " / " + now);
             }
         }
 
@@ -70,6 +70,8 @@ namespace Tests
                 DateTime due = new DateTime(2020, 1, 6, 12, 0, 0);
                 Assert.Equal(new DateTime(2020, 1, 8), Next(app, "W1FFTFFFF", due).Date);
                 Assert.Equal(new DateTime(2020, 1, 15), Next(app, "W2FFTFFFF", due).Date);
+                // Ten weeks on is day 70 (Tuesday 3/10).
+                Assert.Equal(new DateTime(2020, 3, 11), Next(app, "W10FFTFFFF", due).Date);
                 Assert.Equal(new DateTime(2020, 1, 12), Next(app, "W1FFFFFFT", due).Date);
                 // No day ticked: the 200-day scan runs out and its last date is returned.
                 Assert.Equal(new DateTime(2020, 1, 7).AddDays(200), Next(app, "W1FFFFFFF", due).Date);
@@ -111,7 +113,7 @@ namespace Tests
         public void CodesOfTheTaskDialogSurviveTheRoundTrip()
         {
             using (App app = new App())
-                foreach (string code in new[] { "DA", "D3", "W2TFFFTFF", "W1FFFFFFT", "M1053", "M23Wed2", "M24Sun3" })
+                foreach (string code in new[] { "DA", "D12", "W10TFFFTFF", "W1FFFFFFT", "M10512", "M23Wed12", "M24Sun3" })
                     Assert.Equal(code, app.Call("translateRecCodeToWin", app.Call("translateRecCodeToMac", code)));
         }
 

@@ -62,6 +62,41 @@ namespace Tests
         }
 
         [Fact]
+        public void TwoDigitRepeatIntervalsSurviveAnEditAndAMonthlyDayWithoutWeekdayAddsNoRepeat()
+        {
+            using (App app = new App())
+            {
+                app.AddTask("Every 10 weeks", f =>
+                {
+                    App.Type(f, "cmbRecType", "Weekly");
+                    App.Type(f, "txtWWeeks", "10");
+                    App.Field<CheckBox>(f, "ckbMonday").Checked = true;
+                    App.Field<CheckBox>(f, "ckbFriday").Checked = true;
+                });
+                app.AddTask("Every 12 months", f =>
+                {
+                    App.Type(f, "cmbRecType", "Monthly");
+                    App.Field<RadioButton>(f, "rbMDay").Checked = true;
+                    App.Field<ComboBox>(f, "cmbMMonthDay").SelectedItem = "05";
+                    App.Type(f, "txtMMonths", "12");
+                });
+                app.AddTask("No weekday", f =>
+                {
+                    App.Type(f, "cmbRecType", "Monthly");
+                    App.Field<RadioButton>(f, "rbMThe").Checked = true;
+                    App.Type(f, "txtMMonth2", "2");
+                });
+                foreach (string task in new[] { "Every 10 weeks", "Every 12 months" })
+                {
+                    app.Current(task);
+                    app.Expect<frmAddAction>(f => App.Ok(f));
+                    app.Click("editActionToolStripMenuItem");
+                }
+                Assert.Equal(new object[] { "W10TFFFTFF", "M10512", "None" }, App.Rows("actions").OrderBy(r => r["description"]).Select(r => r["extra1"]));
+            }
+        }
+
+        [Fact]
         public void EditTaskSavesItButIsRefusedInTheCompletedView()
         {
             using (App app = new App())

@@ -965,7 +965,7 @@ namespace EasyTask_Manager
                         }
                         if (rbMThe.Checked == true)
                         {
-                            if (txtMMonth2.Text != "")
+                            if (txtMMonth2.Text != "" && cbMWeekDay.Text != "")
                             {
                                 // The code is "M2", the week number 1 to 4, the first three
                                 // letters of the weekday, then the month interval. The third
@@ -1077,22 +1077,23 @@ namespace EasyTask_Manager
             {
                 cmbRecType.Text = "Weekly";
                 gbWeekly.Visible = true;
-                // The week count is read as the single character at index 1, and the day flags
-                // from indices 2 to 8, Monday first.
-                txtWWeeks.Text = recCode.Substring(1, 1);
-                if (recCode.Substring(2, 1) == "T") { ckbMonday.Checked = true; }
+                // The day flags are the last seven characters, Monday first, and the week count
+                // runs from index 1 up to them.
+                int days = recCode.Length - 7;
+                txtWWeeks.Text = recCode.Substring(1, days - 1);
+                if (recCode.Substring(days, 1) == "T") { ckbMonday.Checked = true; }
                 else { ckbMonday.Checked = false; }
-                if (recCode.Substring(3, 1) == "T") { ckbTuesday.Checked = true; }
+                if (recCode.Substring(days + 1, 1) == "T") { ckbTuesday.Checked = true; }
                 else { ckbTuesday.Checked = false; }
-                if (recCode.Substring(4, 1) == "T") { ckbWed.Checked = true; }
+                if (recCode.Substring(days + 2, 1) == "T") { ckbWed.Checked = true; }
                 else { ckbWed.Checked = false; }
-                if (recCode.Substring(5, 1) == "T") { ckbThursday.Checked = true; }
+                if (recCode.Substring(days + 3, 1) == "T") { ckbThursday.Checked = true; }
                 else { ckbThursday.Checked = false; }
-                if (recCode.Substring(6, 1) == "T") { ckbFriday.Checked = true; }
+                if (recCode.Substring(days + 4, 1) == "T") { ckbFriday.Checked = true; }
                 else { ckbFriday.Checked = false; }
-                if (recCode.Substring(7, 1) == "T") { ckbSat.Checked = true; }
+                if (recCode.Substring(days + 5, 1) == "T") { ckbSat.Checked = true; }
                 else { ckbSat.Checked = false; }
-                if (recCode.Substring(8, 1) == "T") { ckbSunday.Checked = true; }
+                if (recCode.Substring(days + 6, 1) == "T") { ckbSunday.Checked = true; }
                 else { ckbSunday.Checked = false; }
             }
             if (recCode.Substring(0, 1) == "M")
@@ -1102,8 +1103,8 @@ namespace EasyTask_Manager
                 if (recCode.Substring(0, 2) == "M1")
                 {
                     // A code shorter than five characters cannot hold both day and interval.
-                    // Otherwise the day comes from indices 2 and 3 and one interval character from
-                    // index 4.
+                    // Otherwise the day comes from indices 2 and 3 and the interval from index 4
+                    // to the end.
                     if (recCode.Length < 5)
                     {
                         recCode = "None";
@@ -1112,7 +1113,7 @@ namespace EasyTask_Manager
                     {
                         rbMDay.Checked = true;
                         cmbMMonthDay.Text = recCode.Substring(2, 2);
-                        txtMMonths.Text = recCode.Substring(4, 1);
+                        txtMMonths.Text = recCode.Substring(4);
                     }
                 }
                 else
@@ -1307,7 +1308,7 @@ namespace EasyTask_Manager
                 if (contextStr == dtr[1].ToString()) { intIndex = count; }
                 count++;
             }
-            if (projectStr == "") { cmbContext.SelectedIndex = 0; }
+            if (contextStr == "") { cmbContext.SelectedIndex = 0; }
             else
             {
                 try

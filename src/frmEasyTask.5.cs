@@ -599,7 +599,7 @@ namespace EasyTask_Manager
                     while (nextDueDate.CompareTo(todayTimeGM) < 0)
                     {
                         // A step of 0 ("D0") would never advance, and this loop would never end.
-                        nextDueDate = nextDueDate.AddDays(Convert.ToDouble(recCode.Substring(1, 1)));
+                        nextDueDate = nextDueDate.AddDays(Convert.ToDouble(recCode.Substring(1)));
                     }
                 }
 
@@ -609,8 +609,10 @@ namespace EasyTask_Manager
             if (recCode.Substring(0, 1) == "W")
             {
 
-                // The amount of weeks between occurances
-                int weeks = Convert.ToInt32(recCode.Substring(1, 1));
+                // The day flags are the last seven characters, Monday first, and the amount of
+                // weeks between occurances runs from index 1 up to them.
+                int days = recCode.Length - 7;
+                int weeks = Convert.ToInt32(recCode.Substring(1, days - 1));
 
                 // First set the week to 1 occurance in the future
                 int currWeek = dueDate.DayOfYear / 7;
@@ -639,19 +641,19 @@ namespace EasyTask_Manager
                 fridayStr = "";
                 saturdayStr = "";
 
-                if (recCode.Substring(2, 1) == "T")
+                if (recCode.Substring(days, 1) == "T")
                 { mondayStr = "Monday"; }
-                if (recCode.Substring(3, 1) == "T")
+                if (recCode.Substring(days + 1, 1) == "T")
                 { tuesdayStr = "Tuesday"; }
-                if (recCode.Substring(4, 1) == "T")
+                if (recCode.Substring(days + 2, 1) == "T")
                 { wednesdayStr = "Wednesday"; }
-                if (recCode.Substring(5, 1) == "T")
+                if (recCode.Substring(days + 3, 1) == "T")
                 { thursdayStr = "Thursday"; }
-                if (recCode.Substring(6, 1) == "T")
+                if (recCode.Substring(days + 4, 1) == "T")
                 { fridayStr = "Friday"; }
-                if (recCode.Substring(7, 1) == "T")
+                if (recCode.Substring(days + 5, 1) == "T")
                 { saturdayStr = "Saturday"; }
-                if (recCode.Substring(8, 1) == "T")
+                if (recCode.Substring(days + 6, 1) == "T")
                 { sundayStr = "Sunday"; }
 
                 // Get the next due date
@@ -704,7 +706,7 @@ namespace EasyTask_Manager
                 int occurance = Convert.ToInt32(recCode.Substring(2, 1));
 
                 // Get how often should this event occur in months
-                int occursMonthly = Convert.ToInt32(recCode.Substring(6, 1));
+                int occursMonthly = Convert.ToInt32(recCode.Substring(6));
 
                 // Start at the first day of the month of the due date
                 int Month = dueDate.Month;
@@ -759,7 +761,7 @@ namespace EasyTask_Manager
                 // and steps from there.
                 if (Convert.ToInt32(recCode.Substring(2, 2)) == dueDate.Day)
                 {
-                    int occurance = Convert.ToInt32(recCode.Substring(4, 1));
+                    int occurance = Convert.ToInt32(recCode.Substring(4));
                     for (int attempt = 0; attempt < 100; attempt++)
                     {
                         // An interval of 0 never moves forward, so all 100 attempts fail and the
@@ -775,7 +777,7 @@ namespace EasyTask_Manager
                     nextDueDate = firstOfMonth;
                     for (int attempt = 0; attempt < 100; attempt++)
                     {
-                        nextDueDate = nextDueDate.AddMonths(Convert.ToInt32(recCode.Substring(4, 1)));
+                        nextDueDate = nextDueDate.AddMonths(Convert.ToInt32(recCode.Substring(4)));
                         if (nextDueDate.CompareTo(todayTimeGM) > 0)
                             return nextDueDate.ToString();
                     }
@@ -860,8 +862,8 @@ namespace EasyTask_Manager
         /// <summary>
         /// Converts the Windows recurrence code to the companion app's colon-separated form.
         /// Examples: "DA" becomes "E", "D3" becomes "D:3", "M1154" becomes "M:15:4", and empty
-        /// input becomes "None". A code of 1 to 8 characters that starts with "W" throws, because
-        /// the day flags are read from positions 2 to 8.
+        /// input becomes "None". A code of 1 to 7 characters that starts with "W" throws, because
+        /// the seven day flags are read from the last positions, after the "W".
         /// </summary>
         private string translateRecCodeToMac(string code)
         {
@@ -878,7 +880,7 @@ namespace EasyTask_Manager
                 }
                 else
                 {
-                    return "D:" + code.Substring(1, 1);
+                    return "D:" + code.Substring(1);
                 }
 
             } // end Daily Codes
@@ -890,11 +892,12 @@ namespace EasyTask_Manager
                 // The companion format lists the days Sunday first. Each ticked day gives its
                 // index (0=Sunday … 6=Saturday), and an unticked day gives 8. So "W1TFTFTFF"
                 // becomes "W:1:8:1:8:3:8:5:8".
-                string ret = "W:" + code.Substring(1, 1);
+                int days = code.Length - 7;
+                string ret = "W:" + code.Substring(1, days - 1);
 
-                // Sunday's flag sits last in the Windows code (position 8) but first in the
-                // companion code, so it is read out of order here.
-                if (code.Substring(8, 1) == "T")
+                // Sunday's flag sits last in the Windows code but first in the companion code,
+                // so it is read out of order here.
+                if (code.Substring(days + 6, 1) == "T")
                 {
                     ret += ":0";
                 }
@@ -902,7 +905,7 @@ namespace EasyTask_Manager
                 {
                     ret += ":8";
                 }
-                if (code.Substring(2, 1) == "T")
+                if (code.Substring(days, 1) == "T")
                 {
                     ret += ":1";
                 }
@@ -910,7 +913,7 @@ namespace EasyTask_Manager
                 {
                     ret += ":8";
                 }
-                if (code.Substring(3, 1) == "T")
+                if (code.Substring(days + 1, 1) == "T")
                 {
                     ret += ":2";
                 }
@@ -918,7 +921,7 @@ namespace EasyTask_Manager
                 {
                     ret += ":8";
                 }
-                if (code.Substring(4, 1) == "T")
+                if (code.Substring(days + 2, 1) == "T")
                 {
                     ret += ":3";
                 }
@@ -926,7 +929,7 @@ namespace EasyTask_Manager
                 {
                     ret += ":8";
                 }
-                if (code.Substring(5, 1) == "T")
+                if (code.Substring(days + 3, 1) == "T")
                 {
                     ret += ":4";
                 }
@@ -934,7 +937,7 @@ namespace EasyTask_Manager
                 {
                     ret += ":8";
                 }
-                if (code.Substring(6, 1) == "T")
+                if (code.Substring(days + 4, 1) == "T")
                 {
                     ret += ":5";
                 }
@@ -942,7 +945,7 @@ namespace EasyTask_Manager
                 {
                     ret += ":8";
                 }
-                if (code.Substring(7, 1) == "T")
+                if (code.Substring(days + 5, 1) == "T")
                 {
                     ret += ":6";
                 }
@@ -960,7 +963,7 @@ namespace EasyTask_Manager
                 // The companion form puts the occurrence and the month interval first and the full
                 // day name last. "M22Mon1" becomes "N:2:1:Monday". Any other three-letter day adds
                 // no day part.
-                string ret = "N:" + code.Substring(2, 1) + ":" + code.Substring(6, 1);
+                string ret = "N:" + code.Substring(2, 1) + ":" + code.Substring(6);
 
                 if (code.Substring(3, 3) == "Mon")
                     ret += ":Monday";
@@ -988,7 +991,7 @@ namespace EasyTask_Manager
                 // treated as having no recurrence instead of throwing.
                 if (code.Length < 5)
                     return "None";
-                string ret = "M:" + code.Substring(2, 2) + ":" + code.Substring(4, 1);
+                string ret = "M:" + code.Substring(2, 2) + ":" + code.Substring(4);
                 return ret;
             }
             return "None";
@@ -1015,8 +1018,7 @@ namespace EasyTask_Manager
             // If Daily
             if (code.Substring(0, 1) == "D")
             {
-                // Removing the colon gives "D:3" → "D3". This assumes the interval is one digit,
-                // since getNextDueDate reads only recCode[1].
+                // Removing the colon gives "D:3" → "D3".
                 return code.Replace(":", "");
             } // end Daily Codes
             if (code.Substring(0, 1) == "E")
