@@ -104,18 +104,20 @@ namespace Tests
                     App.Setting("syncEnableOutlook", "Checked");
                     app.AddTask("Today task");
                     app.AddTask("Later task", f => App.Field<CheckBox>(f, "chbStartDate").Checked = false);
+                    File.WriteAllText(Outlook, "Subject: Made in Outlook\nDueDate: 2030-05-01 00:00:00\nComplete: False\n\n");
                     App.Setting("syncAllTasks", false);
                     app.Click("syncToolStripMenuItem");
-                    Assert.Equal(new[] { "Today task" }, Subjects());
+                    Assert.Equal(new[] { "Later task", "Made in Outlook", "Today task" }, App.Descriptions());
+                    Assert.Equal(new[] { "Made in Outlook", "Today task" }, Subjects());
 
                     App.Setting("syncAllTasks", true);
                     app.Click("tbtSync");
-                    Assert.Equal(new[] { "Later task", "Today task" }, Subjects());
+                    Assert.Equal(new[] { "Later task", "Made in Outlook", "Today task" }, Subjects());
 
                     File.WriteAllText(Outlook, Regex.Replace(File.ReadAllText(Outlook), "(Subject: Later task\n.*\n)Complete: False", "$1Complete: True"));
                     app.Click("tbtSync");
-                    Assert.Equal(new[] { "Today task" }, App.Descriptions());
-                    Assert.Equal(new[] { "Today task" }, Subjects());
+                    Assert.Equal(new[] { "Made in Outlook", "Today task" }, App.Descriptions());
+                    Assert.Equal(new[] { "Made in Outlook", "Today task" }, Subjects());
                 }
             }
             finally
@@ -125,7 +127,7 @@ namespace Tests
             }
         }
 
-        // All Wi-Fi cases are here: the program never closes its listening socket on port 3467.
+        // All Wi-Fi cases are here: the program closes its listening socket on port 3467 only when Wi-Fi sync is turned off.
         [Fact]
         public void WifiSyncAppliesThePhonesLinesOnTheWindowsThreadAndKeepsListening()
         {
@@ -154,8 +156,8 @@ namespace Tests
                     string answer = Phone(app, "H<:>phone1", "C<:>Complete me<:>",
                         "T<:>Edit me<:>Work<:>Car<:>None<:>1<:>0000-00-00 00:00:00<:>0000-00-00 00:00:00<:>2099-01-01 00:00:00<:>changed<:><:><:>" + oid,
                         "T<:>Phone task<:>Garden<:>Car<:>Someday<:>3<:>2030-05-01 00:00:00<:>0000-00-00 00:00:00<:>2030-01-01 00:00:00<:>from phone<:><:><:>PHONEID00001",
-                        "D<:>Remove me<:>",
-                        "Z<:>Projects<:>Garden", "Z<:>Context<:>Car", "X<:>Office<:>Projects<:>Work<:>Projects", "I<:>Errand<:>CONTEXT<:>");
+                        "D<:>Remove me<:>", NewTask("Cut short").Substring(0, NewTask("Cut short").Length - 3),
+                        "Z<:>Projects<:>Garden", "Z<:>Bob's<:>Sub", "Z<:>Context<:>Car", "X<:>Office<:>Projects<:>Work<:>Projects", "I<:>Errand<:>CONTEXT<:>");
                     Assert.False(elsewhere);
                     Assert.Equal("phone1", App.Settings["pairediPhone"]);
                     Assert.Equal(new[] { "Edit me", "Phone task" }, App.Descriptions());
@@ -165,7 +167,7 @@ namespace Tests
                     DataRow added = App.Rows("actions").Single(r => r["description"].ToString() == "Phone task");
                     Assert.Equal(new object[] { "Garden", "Car", "Someday", (short)3, "from phone", "PHONEID00001", new DateTime(2030, 5, 1) },
                         new[] { added["project"], added["context"], added["extra3"], added["impor"], added["notes"], added["extra2"], added["dueDate"] });
-                    Assert.Equal(new[] { "EasyTask", "Garden|Projects", "Office|Projects" }, App.Rows("projects").Select(r => r["project"].ToString()).OrderBy(s => s));
+                    Assert.Equal(new[] { "EasyTask", "Garden|Projects", "Office|Projects", "Sub|Bob's" }, App.Rows("projects").Select(r => r["project"].ToString()).OrderBy(s => s));
                     Assert.Equal(new[] { "Car" }, App.Rows("context").Select(r => r["context"]));
 
                     Assert.Contains("T<:>Phone task<:>Garden<:>Car<:>", answer);
@@ -174,16 +176,19 @@ namespace Tests
                     Assert.Contains("Z<:>Projects<:>Garden<:><:new:>", answer);
                     Assert.Contains("Z<:>Context<:>Car<:new:>", answer);
 
-                    // A new phone refused is sent nothing and closed; the paired phone's next sync is handled.
+                    // A phone that skips pairing, or a new phone refused, is sent nothing and closed; the paired phone's next sync is handled.
+                    Assert.Equal("", Phone(app, NewTask("Unpaired")));
                     app.ExpectMessage(DialogResult.No);
                     Assert.Equal("", Phone(app, "H<:>phone2", NewTask("Not mine")));
                     Assert.Contains("T<:>Edit me<:>", Phone(app, "H<:>phone1", NewTask("Second")));
 
-                    // Wi-Fi sync turned off and on again keeps its one listener.
+                    // Wi-Fi sync turned off closes its listener, turned on again it listens anew.
                     foreach (bool on in new[] { false, true })
                     {
                         app.Expect<frmSyncPrefs>(f => { App.Field<CheckBox>(f, "ckbWifi").Checked = on; App.Ok(f); });
                         app.Click("syncPreferencesToolStripMenuItem");
+                        if (!on)
+                            Assert.Contains("SocketException", Phone(app, "H<:>phone1", NewTask("Off")));
                     }
                     Phone(app, "H<:>phone1", NewTask("Third"));
                     Assert.Equal(new[] { "Edit me", "Phone task", "Second", "Third" }, App.Descriptions());
@@ -226,9 +231,9 @@ namespace Tests
         {
             using (App app = new App())
             {
-                foreach (string[] line in new[] { new[] { "Z", "EasyTask", "Sub" }, new[] { "Z", "EasyTask", "Sub" }, new[] { "Z", "Context", "Car" }, new[] { "Z", "Context", "Car" } })
+                foreach (string[] line in new[] { new[] { "Z", "EasyTask", "Sub" }, new[] { "Z", "EasyTask", "Sub" }, new[] { "Z", "Bob's", "Sub" }, new[] { "Z", "Bob's", "Sub" }, new[] { "Z", "Context", "Car" }, new[] { "Z", "Context", "Car" } })
                     App.Call(app.Form, "applyRemoteCategory", new object[] { line });
-                Assert.Equal(new[] { "EasyTask", "Sub|EasyTask" }, App.Rows("projects").Select(r => r["project"].ToString()).OrderBy(s => s));
+                Assert.Equal(new[] { "EasyTask", "Sub|Bob's", "Sub|EasyTask" }, App.Rows("projects").Select(r => r["project"].ToString()).OrderBy(s => s));
                 Assert.Equal(new[] { "Car" }, App.Rows("context").Select(r => r["context"]));
             }
         }
@@ -238,7 +243,7 @@ namespace Tests
             return "T<:>" + description + "<:>EasyTask<:>Car<:>None<:>1<:>2030-05-01 00:00:00<:>0000-00-00 00:00:00<:>2030-01-01 00:00:00<:> <:><:><:>";
         }
 
-        // Plays the phone: sends the lines, then reads the program's answer while the window handles them.
+        // Plays the phone: sends the lines in two parts, then reads the program's answer while the window handles them.
         private static string Phone(App app, params string[] lines)
         {
             string answer = null;
@@ -248,7 +253,9 @@ namespace Tests
                 {
                     TcpClient client = new TcpClient("127.0.0.1", 3467) { ReceiveTimeout = 5000 };
                     byte[] bytes = Encoding.ASCII.GetBytes(string.Join("<:new:>", lines));
-                    client.GetStream().Write(bytes, 0, bytes.Length);
+                    client.GetStream().Write(bytes, 0, bytes.Length / 2);
+                    Thread.Sleep(100);
+                    client.GetStream().Write(bytes, bytes.Length / 2, bytes.Length - bytes.Length / 2);
                     client.Client.Shutdown(SocketShutdown.Send);
                     answer = new StreamReader(client.GetStream()).ReadToEnd();
                     client.Close();
@@ -286,7 +293,7 @@ namespace Tests
         {
             App.Setting("syncEnabled", "Checked");
             App.Setting("syncID", "tester");
-            App.Setting("syncPWD", "secret");
+            App.Setting("syncPWD", "se&c+ret");
             App.Setting("syncServer", "http://127.0.0.1:" + port);
         }
 

@@ -121,10 +121,21 @@ namespace EasyTask_Manager
 			}
 			this.Invoke(b);
 			Socket oldserver = (Socket)iar.AsyncState;
+			// a listener closed since (Wi-Fi sync turned off) accepts nothing more
+			if (oldserver != server)
+			{
+				return;
+			}
 			Socket client = oldserver.EndAccept(iar);
 
 			data = new byte[100024];
 			int recv = client.Receive(data);
+			// the lines may come in several segments: read on until the phone pauses or stops sending
+			int more;
+			while (client.Poll(300000, SelectMode.SelectRead) && (more = client.Receive(data, recv, data.Length - recv, SocketFlags.None)) > 0)
+			{
+				recv += more;
+			}
 			string stringData = Encoding.ASCII.GetString(data, 0, recv);
 			System.Console.Write(stringData);
 
@@ -132,6 +143,8 @@ namespace EasyTask_Manager
 			int count = 0;
 			string taskName = "";
 			string checker = "";
+			// nothing is applied or answered until the phone has passed the pairing check
+			bool paired = false;
 			string[] thisStringSplit;
 			thisStringSplit = stringData.Split(new string[] { "<:new:>" }, StringSplitOptions.None);
 
@@ -191,7 +204,7 @@ namespace EasyTask_Manager
 
 					splits = thisString.Split(new string[] { "<:>" }, StringSplitOptions.None);
 
-					if (splits.Length > 1)
+					if (splits.Length > 1 && (paired || splits[0] == "H"))
 					{
 						// sync paired
 						if (splits[0] == "H")
@@ -220,9 +233,10 @@ namespace EasyTask_Manager
 									}
 								}
 							}
+							paired = true;
 						}
 						// task sync
-						if (splits[0] == "T" && splits.Length > 11)
+						if (splits[0] == "T" && splits.Length > 12)
 						{
 							taskName = splits[1];
 							checker = splits[12];
@@ -814,7 +828,7 @@ namespace EasyTask_Manager
 								{
 									name = splits[2].Replace("'", "`");
 
-									string expression = "project = '" + name.Trim() + "|" + splits[1].Trim() +"'";
+									string expression = "project = '" + (name.Trim() + "|" + splits[1].Trim()).Replace("'", "''") +"'";
 
 									DataRow[] foundRows;
 									foundRows = this.ProjectsDataSet.projects.Select(expression);
@@ -836,6 +850,13 @@ namespace EasyTask_Manager
 				}
 			}
 
+
+			if (!paired)
+			{
+				client.Close();
+				oldserver.BeginAccept(new AsyncCallback(AcceptConn), oldserver);
+				return;
+			}
 
 			string logOut = "";
 			string mySQLOut = "";
@@ -880,11 +901,12 @@ namespace EasyTask_Manager
 			DataTableReader reader = logbook.CreateDataReader();
 			while (reader.Read())
 			{
+				ical = description = calText = "";
 				if (reader[2].ToString() == "from ical")
 				{
 					Console.WriteLine("here");
 				}
-				if (reader[1] != null || reader[1] != "")
+				if (reader[1] != null && reader[1].ToString() != "")
 				{
 					checkDate = Convert.ToDateTime(reader[1].ToString());
 					if (checkDate < earlyDate)
@@ -898,7 +920,7 @@ namespace EasyTask_Manager
 					}
 
 				}
-				if (reader[12] != null || reader[12] != "")
+				if (reader[12] != null && reader[12].ToString() != "")
 				{
 					checkDate1 = Convert.ToDateTime(reader[12].ToString());
 					if (checkDate1 < earlyDate)

@@ -75,9 +75,14 @@ namespace EasyTask_Manager
 						cardData = "badIndex";
 					}
 					if (cardData == "badIndex")
+					{
+						// skipped, and taken out of the way so that the next task comes first
+						outlookTasks.Remove(1);
 						continue;
+					}
 
-					int id = Convert.ToInt16(cardData);
+					// a task made in Outlook has no card data yet
+					int id = cardData == "" ? 0 : Convert.ToInt32(cardData);
 
 					if (actionsByDescription.Find(subject) < 0)
 					{
@@ -174,6 +179,7 @@ namespace EasyTask_Manager
 				dueText = toSyncText(Convert.ToDateTime(actionReader[1].ToString()), cutoff);
 				calendarText = toSyncText(Convert.ToDateTime(actionReader[12].ToString()), cutoff);
 
+				enteredText = "";
 				if (actionReader[3] != null && actionReader[3].ToString() != "")
 				{
 					if (actionReader[3].ToString() == DateTime.MinValue.ToString())
@@ -250,8 +256,8 @@ namespace EasyTask_Manager
 			}
 
 			// download
-			string exportBody = "email=" + syncId + "&password=" + syncPassword + "&data=" + data;
-			WebRequest exportRequest = postForm(ExportUrl + "?email=" + syncId + "&password=" + syncPassword, exportBody);
+			string exportBody = "email=" + HttpUtility.UrlEncode(syncId) + "&password=" + HttpUtility.UrlEncode(syncPassword) + "&data=" + HttpUtility.UrlEncode(data);
+			WebRequest exportRequest = postForm(ExportUrl, exportBody);
 			try
 			{
 				WebResponse exportResponse = exportRequest.GetResponse();
@@ -566,7 +572,7 @@ namespace EasyTask_Manager
 			}
 
 			string fullName = name.Trim() + "|" + category.Trim();
-			DataRow[] withCategory = ProjectsDataSet.projects.Select("project = '" + fullName + "'");
+			DataRow[] withCategory = ProjectsDataSet.projects.Select("project = '" + fullName.Replace("'", "''") + "'");
 			bool exists = withCategory.Length > 0;
 			if (category == "Projects")
 			{

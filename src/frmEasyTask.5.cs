@@ -831,7 +831,7 @@ namespace EasyTask_Manager
                 Properties.Settings.Default.Save();
 
                 // The listener starts only when Wi-Fi sync goes from off to on and none is open yet,
-                // so port 3467 is never bound twice. Turning it off here does not close the socket.
+                // so port 3467 is never bound twice. Turning it off closes the socket (below).
                 if (current == "Unchecked" && syncFrom.wifiSyncEnabled == "Checked" && server == null)
                 {
                     // Establishes a new server object from which the app can listen to incoming connections.
@@ -853,6 +853,12 @@ namespace EasyTask_Manager
                     // straight away could see them unset.
                     a = new UpdateUI(OnUpdateUI);
                     b = new deselectUI(OnDeselectUI);
+                }
+                if (current == "Checked" && syncFrom.wifiSyncEnabled == "Unchecked" && server != null)
+                {
+                    server.Close();
+                    server = null;
+                    wifiSyncStartStop();
                 }
             }
         }

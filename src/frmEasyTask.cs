@@ -507,8 +507,9 @@ namespace EasyTask_Manager
             EndPoint epSender = (EndPoint)ipeSender;
 
 
-            // The receive copies at most buff.Length bytes of one datagram into buff.
-            server.BeginReceiveFrom(buff, 0, buff.Length, SocketFlags.None, ref epSender, new AsyncCallback(socket), null);
+            // The receive copies at most buff.Length bytes of one datagram into buff, which the
+            // callback gets as its state.
+            server.BeginReceiveFrom(buff, 0, buff.Length, SocketFlags.None, ref epSender, new AsyncCallback(socket), buff);
         }
 
         private void socket(IAsyncResult iar)

@@ -169,7 +169,7 @@ namespace EasyTask_Manager.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://sync.example")]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://sync.example")]
         public string syncServer {
             get {
                 return ((string)(this["syncServer"]));

@@ -13,7 +13,8 @@
 //
 // A person can read and edit it (e.g. change "Complete: False" to "Complete: True"). Saving a new
 // task appends its block; removing a task rewrites the file without it. A task with no CardData line
-// never had one, and reading its CardData throws. Only the members that EasyTask Manager uses are here.
+// never had one, as one made in Outlook: its CardData is empty. Only the members that EasyTask Manager
+// uses are here.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -139,24 +140,13 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class TaskItem
     {
-        private string cardData;
-
         public string Subject { get; set; }
         public string Body { get; set; }
         public DateTime DueDate { get; set; }
         public bool Complete { get; set; }
         public OlImportance Importance { get; set; } = OlImportance.olImportanceNormal;
 
-        public string CardData
-        {
-            get
-            {
-                if (cardData == null)
-                    throw new InvalidOperationException("This task has no CardData.");
-                return cardData;
-            }
-            set { cardData = value; }
-        }
+        public string CardData { get; set; } = "";
 
         /// <summary>
         /// Appends the task to the file.
@@ -172,8 +162,8 @@ namespace Microsoft.Office.Interop.Outlook
                 + "DueDate: " + DueDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + Environment.NewLine
                 + "Complete: " + Complete + Environment.NewLine
                 + "Importance: " + Importance + Environment.NewLine;
-            if (cardData != null)
-                text += "CardData: " + cardData + Environment.NewLine;
+            if (CardData != "")
+                text += "CardData: " + CardData + Environment.NewLine;
             if (Body != null)
                 foreach (string line in Body.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None))
                     text += "Body: " + line + Environment.NewLine;

@@ -14,7 +14,7 @@
 // a known task is replaced when the incoming entered date is newer. D and C remove the task and are
 // remembered, and a task removed so is not taken back in from a copy that still has it.
 //
-// Export (?email=..&password=.., the same in the body with the client's lines after "&data="):
+// Export (a url-encoded form body: email, password, and data, the client's lines as in the import):
 // the account's lines joined by "<:new:>":
 //   Z<:>parent<:>name
 //   T<:>description<:>project<:>context<:>importance<:>due<:>cal<:>entered<:>notes (html-encoded)<:>repeat<:><:>onlineId<:>status
@@ -69,7 +69,7 @@ namespace SyncServer
                 if (request.Url.AbsolutePath.EndsWith("/winImportFileV5.php"))
                     answer = import(body);
                 else if (request.Url.AbsolutePath.EndsWith("/winExportFileV7.php"))
-                    answer = export(request.RawUrl, body);
+                    answer = export(body);
                 else
                     context.Response.StatusCode = 404;
                 Console.WriteLine(request.HttpMethod + " " + request.Url.AbsolutePath + ": " + answer.Length + " characters");
@@ -171,37 +171,32 @@ namespace SyncServer
             }
         }
 
-        private static string export(string rawUrl, string body)
+        private static string export(string body)
         {
             string email = "";
             string password = "";
-            int query = rawUrl.IndexOf('?');
-            if (query >= 0)
+            string data = "";
+            foreach (string pair in body.Split('&'))
             {
-                foreach (string pair in rawUrl.Substring(query + 1).Split('&'))
-                {
-                    if (pair.StartsWith("email="))
-                        email = Uri.UnescapeDataString(pair.Substring(6));
-                    else if (pair.StartsWith("password="))
-                        password = Uri.UnescapeDataString(pair.Substring(9));
-                }
+                if (pair.StartsWith("email="))
+                    email = WebUtility.UrlDecode(pair.Substring(6));
+                else if (pair.StartsWith("password="))
+                    password = WebUtility.UrlDecode(pair.Substring(9));
+                else if (pair.StartsWith("data="))
+                    data = WebUtility.UrlDecode(pair.Substring(5));
             }
 
             Account account;
             if (!accounts.TryGetValue(email, out account) || account.Password != password)
                 return "";
 
-            // the tasks the asking copy has (its lines come after "&data=", not escaped)
+            // the tasks the asking copy has
             HashSet<string> has = new HashSet<string>();
-            int data = body.IndexOf("&data=");
-            if (data >= 0)
+            foreach (string line in data.Split(NewLine, StringSplitOptions.None))
             {
-                foreach (string line in body.Substring(data + 6).Split(NewLine, StringSplitOptions.None))
-                {
-                    string[] f = line.Split(Field, StringSplitOptions.None);
-                    if (f[0] == "N" && f.Length > 2)
-                        has.Add(key(f[1], f[2]));
-                }
+                string[] f = line.Split(Field, StringSplitOptions.None);
+                if (f[0] == "N" && f.Length > 2)
+                    has.Add(key(f[1], f[2]));
             }
 
             List<string> lines = new List<string>();
