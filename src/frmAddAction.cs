@@ -1002,14 +1002,14 @@ namespace EasyTask_Manager
             // the current culture, the same one cmdOk_Click uses to format them.
             if (dueDateStr == null) { dueDateStr = System.DateTime.Now.ToString(); }
             if (calStr == null) { calStr = System.DateTime.Now.ToString(); }
-            DateTime ddd = Convert.ToDateTime(dueDateStr);
-            DateTime ccc = Convert.ToDateTime(calStr);
+            DateTime dueDate = Convert.ToDateTime(dueDateStr);
+            DateTime calDate = Convert.ToDateTime(calStr);
             // "01/01/1971" reads as 1 January 1971 whether the culture puts the day or the month
             // first.
             DateTime baseDate = Convert.ToDateTime("01/01/1971");
-            if (ddd > baseDate)
+            if (dueDate > baseDate)
             {
-                txtDueDate.Value = ddd;
+                txtDueDate.Value = dueDate;
                 txtDueDate.Enabled = true;
                 chbDueDate.Checked = true;
             }
@@ -1023,9 +1023,9 @@ namespace EasyTask_Manager
             }
             txtAction.Text = actionStr;
             txtImportance.Text = impoStr;
-            if (ccc > baseDate)
+            if (calDate > baseDate)
             {
-                txtCalDate.Value = ccc;
+                txtCalDate.Value = calDate;
                 txtCalDate.Enabled = true;
                 chbStartDate.Checked = true;
             }
@@ -1144,13 +1144,13 @@ namespace EasyTask_Manager
 
         private void cmdAddProject_Click(object sender, EventArgs e)
         {
-            frmNewSmall save1 = new frmNewSmall();
-            save1.Text = "Add New Project";
-            save1.catType = "Projects";
-            save1.ShowDialog();
-            string tmpStr = save1.catName;
-            save1.Close();
-            save1 = null;
+            frmNewSmall frmNew = new frmNewSmall();
+            frmNew.Text = "Add New Project";
+            frmNew.catType = "Projects";
+            frmNew.ShowDialog();
+            string tmpStr = frmNew.catName;
+            frmNew.Close();
+            frmNew = null;
             // A name of "XOX23" or null means nothing new, and any other name is appended and
             // selected.
             if (tmpStr != "XOX23" && tmpStr != null)
@@ -1165,13 +1165,13 @@ namespace EasyTask_Manager
 
         private void cmdAddContext_Click(object sender, EventArgs e)
         {
-            frmNewSmall save1 = new frmNewSmall();
-            save1.Text = "Add New Context";
-            save1.catType = "Context";
-            save1.ShowDialog();
-            string tmpStr = save1.catName;
-            save1.Close();
-            save1 = null;
+            frmNewSmall frmNew = new frmNewSmall();
+            frmNew.Text = "Add New Context";
+            frmNew.catType = "Context";
+            frmNew.ShowDialog();
+            string tmpStr = frmNew.catName;
+            frmNew.Close();
+            frmNew = null;
             if (tmpStr != "XOX23" && tmpStr != null)
             {
                 cmbContext.Items.Add(tmpStr);

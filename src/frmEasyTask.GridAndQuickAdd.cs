@@ -27,89 +27,90 @@ namespace EasyTask_Manager
             cmbPreviewProject.Items.Insert(0, "Inbox");
             System.Data.DataTable dt = new System.Data.DataTable();
             dt = projectsTableAdapter.GetData();
-            System.Data.DataTableReader rdr123 = dt.CreateDataReader();
-            int count4 = 0;
+            System.Data.DataTableReader reader = dt.CreateDataReader();
+            int count = 0;
 
             // The buffers have a slot for each project row.
-            string[,] tasks = new string[dt.Rows.Count, 3];
-            string[,] newTasks = new string[dt.Rows.Count, 3];
-            while (rdr123.Read())
+            string[,] projectRows = new string[dt.Rows.Count, 3];
+            string[,] subProjectRows = new string[dt.Rows.Count, 3];
+            while (reader.Read())
             {
-                tasks[count4, 0] = rdr123[0].ToString();
-                tasks[count4, 1] = rdr123[1].ToString();
-                // newTasks holds the same rows as tasks and is scanned for the third level.
-                newTasks[count4, 0] = rdr123[0].ToString();
-                newTasks[count4, 1] = rdr123[1].ToString();
-                count4++;
+                projectRows[count, 0] = reader[0].ToString();
+                projectRows[count, 1] = reader[1].ToString();
+                // subProjectRows holds the same rows as projectRows and is scanned for the third
+                // level.
+                subProjectRows[count, 0] = reader[0].ToString();
+                subProjectRows[count, 1] = reader[1].ToString();
+                count++;
             }
             dt = new System.Data.DataTable();
             dt = projectsTableAdapter.GetData();
-            rdr123 = dt.CreateDataReader();
-            while (rdr123.Read())
+            reader = dt.CreateDataReader();
+            while (reader.Read())
             {
 
-                if (rdr123[1].ToString() != null)
+                if (reader[1].ToString() != null)
                 {
 
-                    string myId = rdr123[1].ToString();
+                    string stored = reader[1].ToString();
 
-                    string[] subtasks = myId.Split('|');
-                    string temp, temp2;
-                    if (subtasks.Length == 2)
+                    string[] parts = stored.Split('|');
+                    string name, parent;
+                    if (parts.Length == 2)
                     {
-                        temp = subtasks[0];
-                        temp2 = subtasks[1];
+                        name = parts[0];
+                        parent = parts[1];
                     }
                     else
                     {
-                        temp = subtasks[0];
-                        temp2 = "";
+                        name = parts[0];
+                        parent = "";
                     }
 
                     // A name with more than one '|' splits into more than two parts and counts as
                     // neither a top-level project nor a child here.
-                    if (temp2 == "Projects" || temp2 == "")
+                    if (parent == "Projects" || parent == "")
                     {
-                        string projTitle = temp;
+                        string projTitle = name;
                         cmbPreviewProject.Items.Add(projTitle);
 
                         // The scan covers every slot; an empty slot is null and is skipped.
-                        for (int it = 0; it < tasks.GetLength(0); it++)
+                        for (int it = 0; it < projectRows.GetLength(0); it++)
                         {
-                            if (tasks[it, 1] != null)
+                            if (projectRows[it, 1] != null)
                             {
-                                string myId2 = tasks[it, 1];
+                                string childStored = projectRows[it, 1];
 
-                                string[] subtasks2 = myId2.Split('|');
-                                string temp9, temp10;
-                                if (subtasks2.Length == 2)
+                                string[] childParts = childStored.Split('|');
+                                string childName, childParent;
+                                if (childParts.Length == 2)
                                 {
-                                    temp9 = subtasks2[0];
-                                    temp10 = subtasks2[1];
+                                    childName = childParts[0];
+                                    childParent = childParts[1];
 
                                     // Matches on the text before '|' only. Two projects with the
                                     // same name under different parents are not told apart.
-                                    if (temp10 == temp)
+                                    if (childParent == name)
                                     {
-                                        projTitle = temp9;
+                                        projTitle = childName;
                                         cmbPreviewProject.Items.Add(projTitle);
 
-                                        for (int i = 0; i < newTasks.GetLength(0); i++)
+                                        for (int i = 0; i < subProjectRows.GetLength(0); i++)
                                         {
-                                            if (newTasks[i, 1] != null)
+                                            if (subProjectRows[i, 1] != null)
                                             {
-                                                string myId3 = newTasks[i, 1];
+                                                string grandchildStored = subProjectRows[i, 1];
 
-                                                string[] subtasks3 = myId3.Split('|');
-                                                string temp11, temp12;
-                                                if (subtasks3.Length == 2)
+                                                string[] grandchildParts = grandchildStored.Split('|');
+                                                string grandchildName, grandchildParent;
+                                                if (grandchildParts.Length == 2)
                                                 {
-                                                    temp11 = subtasks3[0];
-                                                    temp12 = subtasks3[1];
+                                                    grandchildName = grandchildParts[0];
+                                                    grandchildParent = grandchildParts[1];
 
-                                                    if (temp12 == temp9)
+                                                    if (grandchildParent == childName)
                                                     {
-                                                        projTitle = temp11;
+                                                        projTitle = grandchildName;
                                                         cmbPreviewProject.Items.Add(projTitle);
                                                     }
 
@@ -135,10 +136,10 @@ namespace EasyTask_Manager
             contextTableAdapter.Fill(this.ContextDataSet.context);
             System.Data.DataTable dt = new System.Data.DataTable();
             dt = contextTableAdapter.GetData();
-            System.Data.DataTableReader rdr3 = dt.CreateDataReader();
-            while (rdr3.Read())
+            System.Data.DataTableReader reader = dt.CreateDataReader();
+            while (reader.Read())
             {
-                cmbPreviewContext.Items.Add(rdr3[1].ToString());
+                cmbPreviewContext.Items.Add(reader[1].ToString());
             }
         }
 
@@ -241,7 +242,7 @@ namespace EasyTask_Manager
                 frmAddAction frmAct = new frmAddAction();
                 frmAct.Text = "Un-Complete Action";
                 int rowindex = dataGridView1.CurrentRow.Index;
-                int curRow = Convert.ToInt32(dataGridView1[0, rowindex].Value.ToString());
+                int rowId = Convert.ToInt32(dataGridView1[0, rowindex].Value.ToString());
                 frmAct.dueDateStr = dataGridView1[2, rowindex].Value.ToString();
                 frmAct.actionStr = dataGridView1[3, rowindex].Value.ToString();
                 frmAct.projectStr = dataGridView1[7, rowindex].Value.ToString();
@@ -310,7 +311,7 @@ namespace EasyTask_Manager
                 if (dataGridView1.RowCount > 0 && e.RowIndex >= 0)
                 {
                     int rowindex = e.RowIndex;
-                    int curRow = Convert.ToInt32(dataGridView1[0, rowindex].Value.ToString());
+                    int rowId = Convert.ToInt32(dataGridView1[0, rowindex].Value.ToString());
                        // A task with no recurrence code, or "None", is moved to the completed
                        // list. Any other code keeps the task and only moves its dates forward.
                        if (dataGridView1[10, rowindex].Value.ToString() == "" || dataGridView1[10, rowindex].Value.ToString() == "None")
@@ -356,7 +357,7 @@ namespace EasyTask_Manager
                     else
                     {
                         string nextDate = getNextDueDate(dataGridView1[10, rowindex].Value.ToString(), dataGridView1[2, rowindex].Value.ToString());
-                        easyTaskDataSet.actionsRow actionRec = this.easyTaskDataSet.actions.FindByid(curRow);
+                        easyTaskDataSet.actionsRow actionRec = this.easyTaskDataSet.actions.FindByid(rowId);
                         actionRec.BeginEdit();
                         // Due and calendar dates are both set to the next occurrence, so any
                         // earlier gap between them is lost.

@@ -19,19 +19,19 @@ namespace EasyTask_Manager
 		private int size = 10024;
 
 		private delegate void UpdateUI(String sMessage);
-		private UpdateUI a;
-		private deselectUI b;
+		private UpdateUI finishedWiFiSyncHandler;
+		private deselectUI deselectForWiFiSyncHandler;
 		private event UpdateUI m_finishedWiFiSync
 		{
-			add { a += value; }
-			remove { a -= value; }
+			add { finishedWiFiSyncHandler += value; }
+			remove { finishedWiFiSyncHandler -= value; }
 		}
 
 		private delegate void deselectUI();
 		private event deselectUI deselectForWiFiSync
 		{
-			add { b += value; }
-			remove { b -= value; }
+			add { deselectForWiFiSyncHandler += value; }
+			remove { deselectForWiFiSyncHandler -= value; }
 		}
 
 		public string[,] catsProjects = new string[350, 3];
@@ -39,13 +39,13 @@ namespace EasyTask_Manager
         
 		private void frmEasyTask_Load(object sender, EventArgs e)
 		{
-            string dbpath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            dbpath = Path.Combine(dbpath, "EasyTask");
-            string dbPath = dbpath.ToString()+"\\easyTask.mdb";
+            string dbFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            dbFolder = Path.Combine(dbFolder, "EasyTask");
+            string dbPath = dbFolder.ToString()+"\\easyTask.mdb";
 
-            if (!Directory.Exists(dbpath))
+            if (!Directory.Exists(dbFolder))
             {
-                Directory.CreateDirectory(dbpath);
+                Directory.CreateDirectory(dbFolder);
             }
 
             if (!File.Exists(dbPath))
@@ -119,7 +119,7 @@ namespace EasyTask_Manager
 				this.BeginInvoke(new AsyncCallback(AcceptConn), iar);
 				return;
 			}
-			this.Invoke(b);
+			this.Invoke(deselectForWiFiSyncHandler);
 			Socket oldserver = (Socket)iar.AsyncState;
 			// a listener closed since (Wi-Fi sync turned off) accepts nothing more
 			if (oldserver != server)
@@ -247,17 +247,17 @@ namespace EasyTask_Manager
 							count = dv2.Find(checker);
 							if (count > -1)
 							{
-								string cal = splits[8];
-								DateTime today;
+								string entered = splits[8];
+								DateTime remoteEntered;
 								DateTime rowDate;
 
-								if (cal == "0000-00-00 00:00:00")
+								if (entered == "0000-00-00 00:00:00")
 								{
-									today = DateTime.MinValue;
+									remoteEntered = DateTime.MinValue;
 								}
 								else
 								{
-									today = Convert.ToDateTime(cal);
+									remoteEntered = Convert.ToDateTime(entered);
 								}
 
 								if (dv2[count]["dateEntered"] != DBNull.Value)
@@ -269,7 +269,7 @@ namespace EasyTask_Manager
 									rowDate = Convert.ToDateTime("01/01/1979");
 								}
 
-								if (today.CompareTo(rowDate) > 0)
+								if (remoteEntered.CompareTo(rowDate) > 0)
 								{
 
 									string due = splits[6];
@@ -344,17 +344,17 @@ namespace EasyTask_Manager
 								count = dv.Find(taskName);
 								if (count > -1)
 								{
-									string cal = splits[8];
-									DateTime today;
+									string entered = splits[8];
+									DateTime remoteEntered;
 									DateTime rowDate;
 
-									if (cal == "0000-00-00 00:00:00")
+									if (entered == "0000-00-00 00:00:00")
 									{
-										today = DateTime.MinValue;
+										remoteEntered = DateTime.MinValue;
 									}
 									else
 									{
-										today = Convert.ToDateTime(cal);
+										remoteEntered = Convert.ToDateTime(entered);
 									}
 
 									if (dv[count]["dateEntered"] != DBNull.Value)
@@ -366,7 +366,7 @@ namespace EasyTask_Manager
 										rowDate = Convert.ToDateTime("01/01/1979");
 									}
 
-									if (today.CompareTo(rowDate) > 0)
+									if (remoteEntered.CompareTo(rowDate) > 0)
 									{
 										string due = splits[6];
 										if (due == "" || due.Length == 0)
@@ -378,17 +378,17 @@ namespace EasyTask_Manager
 										{
 											calD = System.DateTime.Now.ToString();
 										}
-										string extra11 = splits[9];
-										if (extra11 == "" || extra11 == null)
+										string notes = splits[9];
+										if (notes == "" || notes == null)
 										{
-											extra11 = " ";
+											notes = " ";
 										}
 										string proj = splits[2];
 										string context = splits[3];
 										string extra3 = splits[4];
 										string extra2 = splits[12];
 										short impo = Convert.ToInt16(splits[5]);
-										string notes = "";
+										string extra11 = "";
 										string strID = dv[count]["id"].ToString();
 										int ID = Convert.ToInt32(strID);
 										easyTaskDataSet.actionsRow dr = this.easyTaskDataSet.actions.FindByid(ID);
@@ -415,17 +415,17 @@ namespace EasyTask_Manager
 										{
 											dr.calDate = Convert.ToDateTime(calD);
 										}
-										if (extra11.Length > 0)
+										if (notes.Length > 0)
 										{
-											dr.notes = extra11;
+											dr.notes = notes;
 										}
 										if (context.Length > 0)
 										{
 											dr.context = context;
 										}
-										if (notes.Length > 0)
+										if (extra11.Length > 0)
 										{
-											dr.extra1 = notes;
+											dr.extra1 = extra11;
 										}
 										if (extra3.Length > 0)
 										{
@@ -893,15 +893,15 @@ namespace EasyTask_Manager
 			}
 			
 
-			string description = "";
-			string ical = "";
-			string calText = "";
+			string calendarText = "";
+			string dueText = "";
+			string enteredText = "";
 			DataTable logbook = new DataTable();
 			logbook = this.actionsTableAdapter.GetData();
 			DataTableReader reader = logbook.CreateDataReader();
 			while (reader.Read())
 			{
-				ical = description = calText = "";
+				dueText = calendarText = enteredText = "";
 				if (reader[2].ToString() == "from ical")
 				{
 					Console.WriteLine("here");
@@ -911,12 +911,12 @@ namespace EasyTask_Manager
 					checkDate = Convert.ToDateTime(reader[1].ToString());
 					if (checkDate < earlyDate)
 					{
-						ical = "0000-00-00 00:00:00";
+						dueText = "0000-00-00 00:00:00";
 					}
 					else
 					{
 						locintoday = Convert.ToDateTime(reader[1].ToString());
-						ical = locintoday.ToString("yyyy-MM-dd HH:mm:ss zz00");
+						dueText = locintoday.ToString("yyyy-MM-dd HH:mm:ss zz00");
 					}
 
 				}
@@ -925,12 +925,12 @@ namespace EasyTask_Manager
 					checkDate1 = Convert.ToDateTime(reader[12].ToString());
 					if (checkDate1 < earlyDate)
 					{
-						description = "0000-00-00 00:00:00";
+						calendarText = "0000-00-00 00:00:00";
 					}
 					else
 					{
 						outDate = Convert.ToDateTime(reader[12].ToString());
-						description = outDate.ToString("yyyy-MM-dd HH:mm:ss zz00");
+						calendarText = outDate.ToString("yyyy-MM-dd HH:mm:ss zz00");
 					}
 				}
 				if (reader[3] != null && reader[3].ToString() != "")
@@ -939,17 +939,17 @@ namespace EasyTask_Manager
 					DateTime dt1 = DateTime.MinValue;
 					if (test == dt1.ToString())
 					{
-						calText = "0000-00-00 00:00:00";
+						enteredText = "0000-00-00 00:00:00";
 					}
 					else
 					{
 
 						inDate = Convert.ToDateTime(reader[3].ToString());
-						calText = inDate.ToString("yyyy-MM-dd HH:mm:ss zz00");
+						enteredText = inDate.ToString("yyyy-MM-dd HH:mm:ss zz00");
 					}
 				}
-				string extra11 = reader[4].ToString();
-				logOut = "T<:>" + reader[2].ToString() + "<:>" + reader[6].ToString() + "<:>" + reader[7].ToString() + "<:><:>" + reader[8].ToString() + "<:>" + ical + "<:>" + description + "<:>" + calText + "<:>" + extra11 + "<:><:><:>" + reader[10].ToString() + "<:>";
+				string notes = reader[4].ToString();
+				logOut = "T<:>" + reader[2].ToString() + "<:>" + reader[6].ToString() + "<:>" + reader[7].ToString() + "<:><:>" + reader[8].ToString() + "<:>" + dueText + "<:>" + calendarText + "<:>" + enteredText + "<:>" + notes + "<:><:><:>" + reader[10].ToString() + "<:>";
 				mySQLOut = mySQLOut + logOut + "<:new:>";
 			}
 			DataTable projTable = new DataTable();
@@ -1028,7 +1028,7 @@ namespace EasyTask_Manager
 			tw2.Close();
 
 			string informEtUI = "wifi completed ok";
-			this.Invoke(a, new string[] { informEtUI });
+			this.Invoke(finishedWiFiSyncHandler, new string[] { informEtUI });
 			oldserver.BeginAccept(new AsyncCallback(AcceptConn), oldserver);
 		}
 		public void OnUpdateUI(String sMessage)

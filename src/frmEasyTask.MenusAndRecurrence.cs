@@ -232,7 +232,7 @@ namespace EasyTask_Manager
             string bDate = "";
             string notes = "";
 
-            DateTime currentTime;
+            DateTime calTime;
             DateTime t;
 
             DataRow[] foundRows;
@@ -263,8 +263,8 @@ namespace EasyTask_Manager
                             t = System.Convert.ToDateTime(foundRows[i]["dueDate"].ToString());
                             bDate = t.ToString("MM/dd");
 
-                            currentTime = System.Convert.ToDateTime(foundRows[i]["calDate"].ToString());
-                            cDate = currentTime.ToString("MM/dd");
+                            calTime = System.Convert.ToDateTime(foundRows[i]["calDate"].ToString());
+                            cDate = calTime.ToString("MM/dd");
 
                             notes = foundRows[i]["notes"].ToString();
 
@@ -309,8 +309,8 @@ namespace EasyTask_Manager
                             t = System.Convert.ToDateTime(foundRows[i]["dueDate"].ToString());
                             bDate = t.ToString("MM/dd");
 
-                            currentTime = System.Convert.ToDateTime(foundRows[i]["calDate"].ToString());
-                            cDate = currentTime.ToString("MM/dd");
+                            calTime = System.Convert.ToDateTime(foundRows[i]["calDate"].ToString());
+                            cDate = calTime.ToString("MM/dd");
 
                             notes = foundRows[i]["notes"].ToString();
 
@@ -796,11 +796,11 @@ namespace EasyTask_Manager
          */
         private void printPreferencesToolStripMenuItem_Click_1(object sender, EventArgs e)
         {
-            printPrefs synF = new printPrefs();
-            string res = synF.ShowDialog().ToString();
+            printPrefs frmPrintPrefs = new printPrefs();
+            string res = frmPrintPrefs.ShowDialog().ToString();
             if (res == "OK")
             {
-                Properties.Settings.Default.printer = synF.printerSelection;
+                Properties.Settings.Default.printer = frmPrintPrefs.printerSelection;
                 Properties.Settings.Default.Save();
             }
         }
@@ -851,8 +851,8 @@ namespace EasyTask_Manager
                     wifiSyncStartStop();
                     // These delegates are created after BeginAccept, so a connection accepted
                     // straight away could see them unset.
-                    a = new UpdateUI(OnUpdateUI);
-                    b = new deselectUI(OnDeselectUI);
+                    finishedWiFiSyncHandler = new UpdateUI(OnUpdateUI);
+                    deselectForWiFiSyncHandler = new deselectUI(OnDeselectUI);
                 }
                 if (current == "Checked" && syncFrom.wifiSyncEnabled == "Unchecked" && server != null)
                 {

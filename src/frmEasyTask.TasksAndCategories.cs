@@ -146,15 +146,15 @@ namespace EasyTask_Manager
                     {
                         // Both bounds are exclusive: later than today and before eight days ahead,
                         // which covers the seven days after today.
-                        string sixNextDays = DateTime.Now.AddDays(8).ToShortDateString();
+                        string eightDaysOn = DateTime.Now.AddDays(8).ToShortDateString();
                         string actDate = DateTime.Now.ToShortDateString();                        
                         if (Properties.Settings.Default.useCalDate)
                         {                            
-                            actionsBindingSource.Filter = "calDate < '" + sixNextDays + "' and calDate > '" + actDate + "'";
+                            actionsBindingSource.Filter = "calDate < '" + eightDaysOn + "' and calDate > '" + actDate + "'";
                         }
                         else
                         {
-                            actionsBindingSource.Filter = "dueDate < '" + sixNextDays + "' and dueDate > '" + actDate + "'";                            
+                            actionsBindingSource.Filter = "dueDate < '" + eightDaysOn + "' and dueDate > '" + actDate + "'";                            
                         }                        
                     }
 
@@ -223,16 +223,16 @@ namespace EasyTask_Manager
                 // Project rows store "name|parent"; a top-level project may be stored as just
                 // "name" with no separator, which yields an empty parent here.
                 string[] mywords = mstr.Split('|');
-                string parent;
+                string projName;
                 string sstrParent;
                 if (mywords.Length == 2)
                 {
-                    parent = mywords[0];
+                    projName = mywords[0];
                     sstrParent = mywords[1];
                 }
                 else
                 {
-                    parent = mywords[0];
+                    projName = mywords[0];
                     sstrParent = "";
                 }
 
@@ -242,9 +242,9 @@ namespace EasyTask_Manager
                 {
                     // The node key is the row id and the node text is the name, so later code
                     // reads the id from Name and the display name from Text.
-                    catrootNode.Nodes.Add(tReader[0].ToString(), parent, 13);
+                    catrootNode.Nodes.Add(tReader[0].ToString(), projName, 13);
                     catsProjects[n, 0] = tReader[0].ToString();
-                    catsProjects[n, 1] = parent;
+                    catsProjects[n, 1] = projName;
                     
                     //search the projects table
                     for (int i = 0; i < cprojs.GetLength(0); i++)
@@ -261,7 +261,7 @@ namespace EasyTask_Manager
                                 sparent = words[1];
                                 // Children are matched to their parent by name, not id, so two
                                 // projects with the same name will both receive the same children.
-                                if (sparent == parent)
+                                if (sparent == projName)
                                 {
                                     //search the tree 
                                     int fPos = catrootNode.Nodes.IndexOfKey(tReader[0].ToString());
@@ -472,7 +472,7 @@ namespace EasyTask_Manager
                 frmAdd.Text = "Edit Action";
                 int curRow = dataGridView1.CurrentRow.Index;
                 // Column 0 holds the row id.
-                int curRowIndex = Convert.ToInt32(dataGridView1[0, curRow].Value.ToString());
+                int rowId = Convert.ToInt32(dataGridView1[0, curRow].Value.ToString());
                 frmAdd.dueDateStr = dataGridView1[2, curRow].Value.ToString();
                 frmAdd.actionStr = dataGridView1[3, curRow].Value.ToString();
                 frmAdd.projectStr = dataGridView1[7, curRow].Value.ToString();
@@ -491,7 +491,7 @@ namespace EasyTask_Manager
 
                     // The row is looked up by id rather than grid position, since the grid shows a
                     // filtered view.
-                    easyTaskDataSet.actionsRow nRow = easyTaskDataSet.actions.FindByid(curRowIndex);
+                    easyTaskDataSet.actionsRow nRow = easyTaskDataSet.actions.FindByid(rowId);
                     nRow.BeginEdit();
                     nRow.dueDate = Convert.ToDateTime(frmAdd.dueDateStr);
                     nRow.dateEntered = date1;
@@ -527,7 +527,7 @@ namespace EasyTask_Manager
             if (dataGridView1.RowCount > 0)
             {
                 int curRow = dataGridView1.CurrentRow.Index;
-                int curRowIndex = Convert.ToInt32(dataGridView1[0, curRow].Value.ToString());
+                int rowId = Convert.ToInt32(dataGridView1[0, curRow].Value.ToString());
 
                 // A task with an empty or "None" repeat code is moved to the completed table; any
                 // other code keeps the task and moves its dates forward.
@@ -577,7 +577,7 @@ namespace EasyTask_Manager
                 {
                     //get next due date
                     string newDueDate = getNextDueDate(dataGridView1[10, curRow].Value.ToString(), dataGridView1[2, curRow].Value.ToString());
-                    easyTaskDataSet.actionsRow nRow = easyTaskDataSet.actions.FindByid(curRowIndex);
+                    easyTaskDataSet.actionsRow nRow = easyTaskDataSet.actions.FindByid(rowId);
                     nRow.BeginEdit();
                     // Recurring tasks have their due and calendar dates both set to the next
                     // occurrence, and nothing is written to the sync logs.
@@ -705,7 +705,7 @@ namespace EasyTask_Manager
 
             frmAddCat frCat = new frmAddCat();
             frCat.Text = "Edit Category";
-            int curRowIndex = Convert.ToInt32(tvCats.SelectedNode.Name);
+            int rowId = Convert.ToInt32(tvCats.SelectedNode.Name);
             string parentText = tvCats.SelectedNode.Parent.Text;
             frCat.catName = catStr;
             frCat.catType = "Edit";
@@ -722,7 +722,7 @@ namespace EasyTask_Manager
             {
                 if (parentText != "Context" && parentText != "Categories")
                 {
-                    easyTaskDataSet.projectsRow nRow = ProjectsDataSet.projects.FindByid(curRowIndex);
+                    easyTaskDataSet.projectsRow nRow = ProjectsDataSet.projects.FindByid(rowId);
                     nRow.BeginEdit();
                     // The parent part comes from the tree node's parent text, so a nested project
                     // keeps its current parent.
@@ -751,7 +751,7 @@ namespace EasyTask_Manager
 
                 if (parentText == "Context")
                 {
-                    easyTaskDataSet.contextRow nRow = ContextDataSet.context.FindByid(curRowIndex);
+                    easyTaskDataSet.contextRow nRow = ContextDataSet.context.FindByid(rowId);
                     nRow.BeginEdit();
                     nRow.context = tempCat;
                     nRow.EndEdit();

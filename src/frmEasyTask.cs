@@ -153,7 +153,7 @@ namespace EasyTask_Manager
 
         private Socket server;
         /// <summary>
-        /// These two stay null until stopDelegate runs. A call to refreshUI or deselect from a
+        /// These two stay null until setupDelegates runs. A call to refreshUI or deselect from a
         /// worker thread before then passes null to Invoke.
         /// </summary>
         private EasyTask_Manager.frmEasyTask.UpdateUI refreshUIHandler;
@@ -395,7 +395,7 @@ namespace EasyTask_Manager
         /// <summary>
         /// Must run before refreshUI or deselect can be called from a non-UI thread.
         /// </summary>
-        public void stopDelegate()
+        public void setupDelegates()
         {
 
             refreshUIHandler = delegate { this.refreshUI(); };
@@ -509,23 +509,23 @@ namespace EasyTask_Manager
 
             // The receive copies at most buff.Length bytes of one datagram into buff, which the
             // callback gets as its state.
-            server.BeginReceiveFrom(buff, 0, buff.Length, SocketFlags.None, ref epSender, new AsyncCallback(socket), buff);
+            server.BeginReceiveFrom(buff, 0, buff.Length, SocketFlags.None, ref epSender, new AsyncCallback(msgReceived), buff);
         }
 
-        private void socket(IAsyncResult iar)
+        private void msgReceived(IAsyncResult iar)
         {
             EndPoint epSender = new IPEndPoint(IPAddress.Any, 0);
             server.EndReceiveFrom(iar, ref epSender);
             getMsg();
         }
 
-        delegate void SetLbAbout(int first);
+        delegate void SetPageDelegate(int first);
 
         private void SetPage(int first) //handles error when listview is called from different thread then created 
         {
             if (this.InvokeRequired)
             {
-                SetLbAbout Page = new SetLbAbout(SetPage);
+                SetPageDelegate Page = new SetPageDelegate(SetPage);
                 object[] pageArgs = { first };
             }
         }
