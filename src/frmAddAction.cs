@@ -1156,8 +1156,7 @@ namespace EasyTask_Manager
             if (tmpStr != "XOX23" && tmpStr != null)
             {
                 cmbProject.Items.Add(tmpStr);
-                int a = cmbProject.Items.Count;
-                cmbProject.SelectedIndex = a - 1;
+                cmbProject.SelectedIndex = cmbProject.Items.Count - 1;
                 // This tells the caller a category was added. Load resets it to "no".
                 refreshTree = "yes";
             }
@@ -1175,8 +1174,7 @@ namespace EasyTask_Manager
             if (tmpStr != "XOX23" && tmpStr != null)
             {
                 cmbContext.Items.Add(tmpStr);
-                int a = cmbContext.Items.Count;
-                cmbContext.SelectedIndex = a - 1;
+                cmbContext.SelectedIndex = cmbContext.Items.Count - 1;
                 refreshTree = "yes";
             }
         }
@@ -1188,8 +1186,7 @@ namespace EasyTask_Manager
             cmbProject.Items.Clear();
             cmbProject.Items.Insert(0, "Inbox");
 
-            DataTable dt1 = new DataTable();
-            dt1 = projectsTableAdapter.GetData();
+            DataTable dt1 = projectsTableAdapter.GetData();
             DataTableReader dtr1 = dt1.CreateDataReader();
             // Both copies hold at most 600 project rows. Column 1 is either a bare name or
             // "name|parent".
@@ -1205,7 +1202,6 @@ namespace EasyTask_Manager
                 count++;
             }
 
-            dt1 = new DataTable();
             dt1 = projectsTableAdapter.GetData();
             dtr1 = dt1.CreateDataReader();
 
@@ -1296,8 +1292,7 @@ namespace EasyTask_Manager
 
             contextTableAdapter.Fill(ContextDataSet.context);
 
-            DataTable dtContext = new DataTable();
-            dtContext = contextTableAdapter.GetData();
+            DataTable dtContext = contextTableAdapter.GetData();
             DataTableReader dtr = dtContext.CreateDataReader();
             int count = 0, intIndex = 0;
             while (dtr.Read())

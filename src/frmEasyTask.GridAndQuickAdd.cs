@@ -25,8 +25,7 @@ namespace EasyTask_Manager
         {
             cmbPreviewProject.Items.Clear();
             cmbPreviewProject.Items.Insert(0, "Inbox");
-            System.Data.DataTable dt = new System.Data.DataTable();
-            dt = projectsTableAdapter.GetData();
+            System.Data.DataTable dt = projectsTableAdapter.GetData();
             System.Data.DataTableReader reader = dt.CreateDataReader();
             int count = 0;
 
@@ -43,7 +42,6 @@ namespace EasyTask_Manager
                 subProjectRows[count, 1] = reader[1].ToString();
                 count++;
             }
-            dt = new System.Data.DataTable();
             dt = projectsTableAdapter.GetData();
             reader = dt.CreateDataReader();
             while (reader.Read())
@@ -134,8 +132,7 @@ namespace EasyTask_Manager
         {
             cmbPreviewContext.Items.Clear();
             contextTableAdapter.Fill(this.ContextDataSet.context);
-            System.Data.DataTable dt = new System.Data.DataTable();
-            dt = contextTableAdapter.GetData();
+            System.Data.DataTable dt = contextTableAdapter.GetData();
             System.Data.DataTableReader reader = dt.CreateDataReader();
             while (reader.Read())
             {
@@ -266,7 +263,6 @@ namespace EasyTask_Manager
                     string notes = frmAct.notesStr;
                     string uniqueId = createOID();
                     DateTime enteredTime;
-                    enteredTime = default(System.DateTime);
                     enteredTime = System.DateTime.Now;
 
                     System.Data.DataRow newRow = this.easyTaskDataSet.Tables["actions"].NewRow();
@@ -448,7 +444,6 @@ namespace EasyTask_Manager
                         string notes = " ";
                         string uniqueId = createOID();
                         DateTime enteredTime;
-                        enteredTime = default(System.DateTime);
                         enteredTime = System.DateTime.Now;
 
                         System.Data.DataRow newRow = this.easyTaskDataSet.Tables["actions"].NewRow();
@@ -501,7 +496,7 @@ namespace EasyTask_Manager
         {
             string pPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             pPath = System.IO.Path.Combine(pPath, "EasyTask");
-            string newDelFile = pPath.ToString() + "\\DelComp.txt";
+            string newDelFile = pPath + "\\DelComp.txt";
             if (!System.IO.Directory.Exists(pPath))
             {
                 System.IO.Directory.CreateDirectory(pPath);
@@ -513,7 +508,7 @@ namespace EasyTask_Manager
         {
             string pPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             pPath = System.IO.Path.Combine(pPath, "EasyTask");
-            string newSyncFile = pPath.ToString() + "\\wifiSync.txt";
+            string newSyncFile = pPath + "\\wifiSync.txt";
             if (!System.IO.Directory.Exists(pPath))
             {
                 System.IO.Directory.CreateDirectory(pPath);
@@ -525,7 +520,7 @@ namespace EasyTask_Manager
         {
             string pPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             pPath = System.IO.Path.Combine(pPath, "EasyTask");
-            string newSyncFile = pPath.ToString() + "\\onlineSyncData.txt";
+            string newSyncFile = pPath + "\\onlineSyncData.txt";
             if (!System.IO.Directory.Exists(pPath))
             {
                 System.IO.Directory.CreateDirectory(pPath);
@@ -558,7 +553,7 @@ namespace EasyTask_Manager
         private void userSearch(object sender, KeyEventArgs e)
         {
             StringBuilder searchText = new StringBuilder();
-            foreach (char c in toolStripSearchTxt.Text.ToString())
+            foreach (char c in toolStripSearchTxt.Text)
             {
                 if (c == '[' || c == ']' || c == '*' || c == '%')
                 {

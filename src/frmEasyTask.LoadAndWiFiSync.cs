@@ -41,7 +41,7 @@ namespace EasyTask_Manager
 		{
             string dbFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             dbFolder = Path.Combine(dbFolder, "EasyTask");
-            string dbPath = dbFolder.ToString()+"\\easyTask.mdb";
+            string dbPath = dbFolder+"\\easyTask.mdb";
 
             if (!Directory.Exists(dbFolder))
             {
@@ -148,9 +148,7 @@ namespace EasyTask_Manager
 			string[] thisStringSplit;
 			thisStringSplit = stringData.Split(new string[] { "<:new:>" }, StringSplitOptions.None);
 
-			DataTable dt = new DataTable();
-
-			dt = this.easyTaskDataSet.actions;
+			DataTable dt = this.easyTaskDataSet.actions;
 
 			DataView dv = new DataView(dt);
 
@@ -158,9 +156,7 @@ namespace EasyTask_Manager
 			dv.AllowEdit = true;
 
 
-			DataTable dt2 = new DataTable();
-
-			dt2 = this.easyTaskDataSet.actions;
+			DataTable dt2 = this.easyTaskDataSet.actions;
 
 			DataView dv2 = new DataView(dt2);
 			dv2.AllowEdit = true;
@@ -457,17 +453,17 @@ namespace EasyTask_Manager
 											calD = System.DateTime.Now.ToString();
 										}
 										string action = splits[1];
-										string notes = (string)splits[9];
+										string notes = splits[9];
 										if (notes == "" || notes == null)
 										{
 											notes = " ";
 										}
-										string proj = (string)splits[2];
+										string proj = splits[2];
 										if (proj == "" || proj == null)
 										{
 											proj = "None";
 										}
-										string context = (string)splits[3];
+										string context = splits[3];
 										if (context == "" || context == null)
 										{
 											context = "None";
@@ -488,9 +484,7 @@ namespace EasyTask_Manager
 
 											if (due == "0000-00-00 00:00:00" || due == null)
 											{
-												DateTime today;
-												today = DateTime.MinValue;
-												due = today.ToString();
+												due = DateTime.MinValue.ToString();
 											}
 
 											logBookRow["dueDate"] = due;
@@ -500,9 +494,7 @@ namespace EasyTask_Manager
 											logBookRow["impor"] = impo;
 											if (calD == "0000-00-00 00:00:00" || calD == null)
 											{
-												DateTime today;
-												today = DateTime.MinValue;
-												calD = today.ToString();
+												calD = DateTime.MinValue.ToString();
 											}
 											logBookRow["calDate"] = calD;
 											logBookRow["notes"] = notes;
@@ -896,8 +888,7 @@ namespace EasyTask_Manager
 			string calendarText = "";
 			string dueText = "";
 			string enteredText = "";
-			DataTable logbook = new DataTable();
-			logbook = this.actionsTableAdapter.GetData();
+			DataTable logbook = this.actionsTableAdapter.GetData();
 			DataTableReader reader = logbook.CreateDataReader();
 			while (reader.Read())
 			{
@@ -952,8 +943,7 @@ namespace EasyTask_Manager
 				logOut = "T<:>" + reader[2].ToString() + "<:>" + reader[6].ToString() + "<:>" + reader[7].ToString() + "<:><:>" + reader[8].ToString() + "<:>" + dueText + "<:>" + calendarText + "<:>" + enteredText + "<:>" + notes + "<:><:><:>" + reader[10].ToString() + "<:>";
 				mySQLOut = mySQLOut + logOut + "<:new:>";
 			}
-			DataTable projTable = new DataTable();
-			projTable = this.projectsTableAdapter.GetData();
+			DataTable projTable = this.projectsTableAdapter.GetData();
 			DataTableReader reader2 = projTable.CreateDataReader();
 			while (reader2.Read())
 			{
@@ -975,8 +965,7 @@ namespace EasyTask_Manager
 					mySQLOut = mySQLOut + logOut + "<:new:>";
 				}
 			}
-			DataTable cont = new DataTable();
-			cont = this.contextTableAdapter.GetData();
+			DataTable cont = this.contextTableAdapter.GetData();
 			DataTableReader reader3 = cont.CreateDataReader();
 			while (reader3.Read())
 			{
@@ -989,10 +978,9 @@ namespace EasyTask_Manager
 
 
 			sr2.Close();
-			string encM = mySQLOut;
-			Byte[] sendData = Encoding.ASCII.GetBytes(encM);
+			Byte[] sendData = Encoding.ASCII.GetBytes(mySQLOut);
 			int sent2 = 0;
-			int dataLength = encM.Length;
+			int dataLength = mySQLOut.Length;
 
 			int datasize = dataLength;
 

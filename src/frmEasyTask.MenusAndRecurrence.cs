@@ -26,8 +26,7 @@ namespace EasyTask_Manager
         {
             if (e.Data.GetDataPresent(typeof(String)))
             {
-                DateTime currenttime = new DateTime();
-                currenttime = System.DateTime.Now;
+                DateTime currenttime = System.DateTime.Now;
                 // Retrieve the client coordinates of the drop location.
                 Point targetPoint = new Point();
                 targetPoint.X = e.X;
@@ -67,7 +66,7 @@ namespace EasyTask_Manager
                 // Any node whose text matches a project name is treated as a project, even under a
                 // different parent. This check runs after the calendar update, so a date node
                 // named like a project would get both updates.
-                string str = myNode.Text.ToString();
+                string str = myNode.Text;
                 for (int i = 0; i < catsProjects.GetLength(0); i++)
                 {
                     if (str == catsProjects[i,1])
@@ -211,7 +210,7 @@ namespace EasyTask_Manager
             StreamReader textIn = new StreamReader(@"printTemplate.htm");
             string targetDir = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             targetDir = Path.Combine(targetDir, "EasyTask");
-            String f = targetDir.ToString() + @"\tempPrint.htm";
+            String f = targetDir + @"\tempPrint.htm";
 
             // if the directory does not exist then make it
             if (!Directory.Exists(targetDir))
@@ -236,9 +235,7 @@ namespace EasyTask_Manager
             DateTime t;
 
             DataRow[] foundRows;
-            DataTable printDataSet = new DataTable();
-
-            printDataSet = actionsTableAdapter.GetData();
+            DataTable printDataSet = actionsTableAdapter.GetData();
 
 
             // No sort is still the default selection
@@ -458,7 +455,7 @@ namespace EasyTask_Manager
         {
             String targetDir = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             targetDir = Path.Combine(targetDir, "EasyTask");
-            String f = targetDir.ToString() + @"\export.txt";
+            String f = targetDir + @"\export.txt";
             // if the directory does not exist then make it
             if (!Directory.Exists(targetDir))
             {
@@ -467,9 +464,7 @@ namespace EasyTask_Manager
             StreamWriter textOut = new StreamWriter(f);
             String s;
 
-            DataTable dt = new DataTable();
-
-            dt = actionsTableAdapter.GetData();
+            DataTable dt = actionsTableAdapter.GetData();
 
             DataTableReader r = dt.CreateDataReader();
             s = "DueDate  Task  CompletedDate   Notes   Project   Context   Importance   CalDate\n";
@@ -490,7 +485,7 @@ namespace EasyTask_Manager
         {
             String targetDir = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             targetDir = Path.Combine(targetDir, "EasyTask");
-            String f = targetDir.ToString() + @"\export.csv";
+            String f = targetDir + @"\export.csv";
             // if the directory does not exist then make it
             if (!Directory.Exists(targetDir))
             {
@@ -499,9 +494,7 @@ namespace EasyTask_Manager
             StreamWriter textOut = new StreamWriter(f);
             String s;
 
-            DataTable dt = new DataTable();
-
-            dt = actionsTableAdapter.GetData();
+            DataTable dt = actionsTableAdapter.GetData();
 
             DataTableReader r = dt.CreateDataReader();
             while (r.Read())

@@ -23,12 +23,12 @@ namespace EasyTask_Manager
 		/// </summary>
 		private void syncNow()
 		{
-			if (EasyTask_Manager.Properties.Settings.Default.syncEnableOutlook.ToString() == "Checked")
+			if (EasyTask_Manager.Properties.Settings.Default.syncEnableOutlook == "Checked")
 			{
 				syncWithOutlook();
 			}
 
-			if (EasyTask_Manager.Properties.Settings.Default.syncEnabled.ToString() == "Checked")
+			if (EasyTask_Manager.Properties.Settings.Default.syncEnabled == "Checked")
 			{
 				syncOnline();
 			}
@@ -151,8 +151,8 @@ namespace EasyTask_Manager
 		{
 			DateTime cutoff = new DateTime(1971, 1, 1);
 			StreamWriter backupWriter = new StreamWriter(onlineSyncFile());
-			string syncId = EasyTask_Manager.Properties.Settings.Default.syncID.ToString();
-			string syncPassword = EasyTask_Manager.Properties.Settings.Default.syncPWD.ToString();
+			string syncId = EasyTask_Manager.Properties.Settings.Default.syncID;
+			string syncPassword = EasyTask_Manager.Properties.Settings.Default.syncPWD;
 
 			StreamReader deletedReader;
 			try

@@ -187,8 +187,7 @@ namespace EasyTask_Manager
         {
             this.tvCats.Nodes.Clear();
 
-            DataTable projTable = new DataTable();
-            projTable = projectsTableAdapter.GetData();
+            DataTable projTable = projectsTableAdapter.GetData();
             DataTableReader tReader = projTable.CreateDataReader();
 
             // Both scratch tables hold at most 600 project rows; a larger projects table would
@@ -209,7 +208,6 @@ namespace EasyTask_Manager
             }
 
             //start the Project tree
-            projTable = new DataTable();
             projTable = projectsTableAdapter.GetData();
             tReader = projTable.CreateDataReader();
 
@@ -292,7 +290,7 @@ namespace EasyTask_Manager
                                                 // project pulls in the same grandchildren.
                                                 if (stsparent == schild)
                                                 {
-                                                    int cindex = childNode.Nodes.IndexOfKey(cprojs[i, 0].ToString());
+                                                    int cindex = childNode.Nodes.IndexOfKey(cprojs[i, 0]);
                                                     TreeNode schildNode = childNode.Nodes[cindex];
                                                     schildNode.Nodes.Add(cssubs[j, 0], stschild, 13);
                                                     n = n + 1;
@@ -313,8 +311,7 @@ namespace EasyTask_Manager
                 }
             }
             //start the context tree
-            DataTable ctTable = new DataTable();
-            ctTable = contextTableAdapter.GetData();
+            DataTable ctTable = contextTableAdapter.GetData();
             DataTableReader ctReader = ctTable.CreateDataReader();
             // catsContext restarts at slot 0 on every rebuild, so stale entries beyond the current
             // context count stay in the array.
@@ -380,8 +377,7 @@ namespace EasyTask_Manager
                 string notesStr = frmAdd.notesStr;
                 string oiCode = createOID();
 
-                DateTime date1 = new DateTime();
-                date1 = DateTime.Now;
+                DateTime date1 = DateTime.Now;
 
                 DataRow newRow = easyTaskDataSet.Tables["actions"].NewRow();
                 // An empty description adds no row, yet the tree may still be refreshed below when
@@ -486,8 +482,7 @@ namespace EasyTask_Manager
                 String Dialog = frmAdd.ShowDialog().ToString();
                 if (Dialog == "OK")
                 {
-                    DateTime date1 = new DateTime();
-                    date1 = DateTime.Now;
+                    DateTime date1 = DateTime.Now;
 
                     // The row is looked up by id rather than grid position, since the grid shows a
                     // filtered view.

@@ -244,7 +244,7 @@ namespace EasyTask_Manager
                             // line.
                             csvData = csvData + dt.Rows[j - 1][i].ToString() + ',';
                         }
-                        textRow = csvData.ToString();
+                        textRow = csvData;
                         // Drops the trailing separator. With a row "a","b" the text "a,b," becomes
                         // "a,b". With zero columns the string is empty, Substring throws, and the
                         // catch returns false.
@@ -316,7 +316,7 @@ namespace EasyTask_Manager
                             csrow = csrow + dt.Rows[j - 1][i].ToString() + '\t';
                         }
 
-                        textRow = csrow.ToString();
+                        textRow = csrow;
 
                         // Removes the trailing tab, so "a\tb\t" becomes "a\tb".
                         textRow = textRow.Substring(0, textRow.Length - 1);
@@ -504,7 +504,7 @@ namespace EasyTask_Manager
 
 
 
-            EndPoint epSender = (EndPoint)ipeSender;
+            EndPoint epSender = ipeSender;
 
 
             // The receive copies at most buff.Length bytes of one datagram into buff, which the

@@ -12,7 +12,7 @@ namespace EasyTask_Manager.Properties {
         private void SettingsLoadedHandler(object sender, global::System.Configuration.SettingsLoadedEventArgs e) {
             string pPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             pPath = System.IO.Path.Combine(pPath, "EasyTask");
-            string newPpath = pPath.ToString() + "\\easyTask.mdb";
+            string newPpath = pPath + "\\easyTask.mdb";
             this["easyTaskConnectionString"] = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + newPpath;
         }
         
