@@ -104,7 +104,7 @@ namespace EasyTask_Manager
 				deselectForWiFiSync += new deselectUI(OnDeselectUI);
 			}
 
-			RegisterHotKey(this.Handle, 1, 8, (int)Keys.T);
+			RegisterHotKey(this.Handle, 1, MOD_WIN, (int)Keys.T);
 
 			// if the case force dates to be in European format (as oposed to American)
 			if (EasyTask_Manager.Properties.Settings.Default.nonUSDate == true)
@@ -238,7 +238,7 @@ namespace EasyTask_Manager
 							checker = splits[12];
 							if (checker.Length < 5)
 							{
-								checker = "nooidonlinenone";
+								checker = MissingOnlineId;
 							}
 							count = dv2.Find(checker);
 							if (count > -1)

@@ -42,7 +42,7 @@ namespace EasyTask_Manager
                 if (myNode == null || myNode.Parent == null)
                     return;
 
-                // NEW:Get the category the node is closest to...
+                // Get the category the node is closest to...
                 string category = myNode.Parent.Text;
 
                 // If the node is in the Calendar, make the row in the data set equal to this task. The
