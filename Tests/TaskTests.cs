@@ -108,10 +108,18 @@ namespace Tests
                 app.Click("editActionToolStripMenuItem");
                 Assert.Equal(new[] { "New" }, App.Descriptions());
 
+                // A double-click whose second click opened the cell's own editor edits the task too.
+                app.Current("New");
+                app.Grid.BeginEdit(true);
+                app.Expect<frmAddAction>(f => { App.Type(f, "txtAction", "Newer"); App.Ok(f); });
+                App.Call(app.Grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(3, app.Grid.CurrentRow.Index));
+                app.Pump();
+                Assert.Equal(new[] { "Newer" }, Shown(app));
+
                 app.Select("completed");
                 app.ExpectMessage(DialogResult.OK);
                 app.Click("editActionToolStripMenuItem");
-                Assert.Equal(new[] { "New" }, App.Descriptions());
+                Assert.Equal(new[] { "Newer" }, App.Descriptions());
                 Assert.Equal(new[] { "Done" }, App.Descriptions("completed"));
             }
         }
@@ -129,14 +137,31 @@ namespace Tests
                 Assert.Equal(new[] { "Keep" }, App.Descriptions());
                 Assert.StartsWith("D<:>Gone<:>", File.ReadAllLines(App.DataFile("DelComp.txt")).Single());
 
-                Complete(app, "Done");
+                foreach (string task in new[] { "Done", "Done too", "Done last" })
+                    Complete(app, task);
                 app.Select("completed");
                 app.Current("Done");
                 app.ExpectMessage(DialogResult.Yes);
                 app.Click("removeActionToolStripMenuItem");
+                string marked = Marked(app);
+                app.ExpectMessage(DialogResult.Yes);
+                app.Click("removeActionToolStripMenuItem");
                 Assert.Equal(new[] { "Keep" }, App.Descriptions());
-                Assert.Empty(App.Rows("completed"));
-                Assert.Equal(2, File.ReadAllLines(App.DataFile("DelComp.txt")).Length);
+                Assert.Equal(new[] { "Done last", "Done too" }.Where(s => s != marked), App.Descriptions("completed"));
+                Assert.Equal(4, File.ReadAllLines(App.DataFile("DelComp.txt")).Length);
+
+                // After a completion, and with the cell's editor open, the task that the grid marks is removed and logged.
+                app.Select("Projects");
+                foreach (string task in new[] { "Alpha", "Bravo", "Charlie", "Delta" })
+                    app.AddTask(task);
+                app.Current("Alpha");
+                app.Click("tbtCompleted");
+                marked = Marked(app);
+                app.Grid.BeginEdit(true);
+                app.ExpectMessage(DialogResult.Yes);
+                app.Click("removeActionToolStripMenuItem");
+                Assert.Equal(new[] { "Bravo", "Charlie", "Delta", "Keep" }.Where(s => s != marked), App.Descriptions());
+                Assert.StartsWith("D<:>" + marked + "<:>", File.ReadAllLines(App.DataFile("DelComp.txt")).Last());
             }
         }
 
@@ -155,6 +180,17 @@ namespace Tests
                 Assert.Equal(new[] { "Water plants" }, App.Descriptions());
                 Assert.Equal(new[] { "Once" }, App.Descriptions("completed"));
                 Assert.StartsWith("C<:>Once<:>", File.ReadAllLines(App.DataFile("DelComp.txt")).Single());
+
+                // Completed twice in a row, the task that the grid marks current is the one moved each time.
+                foreach (string task in new[] { "Alpha", "Bravo", "Charlie", "Delta" })
+                    app.AddTask(task);
+                app.Current("Alpha");
+                app.Click("tbtCompleted");
+                string marked = Marked(app);
+                app.Grid.BeginEdit(true);
+                app.Click("tbtCompleted");
+                Assert.Equal(new[] { "Alpha", marked, "Once" }.OrderBy(s => s), App.Descriptions("completed"));
+                Assert.Equal(new[] { "Bravo", "Charlie", "Delta", "Water plants" }.Where(s => s != marked), App.Descriptions());
             }
         }
 
@@ -172,6 +208,15 @@ namespace Tests
                 CheckBox(app, "Water plants");
                 AssertMovedOn("Water plants");
                 Assert.Single(App.Rows("completed"));
+
+                // Two ticks in a row, the second on the row that the grid then marks.
+                foreach (string task in new[] { "Alpha", "Bravo", "Charlie" })
+                    app.AddTask(task);
+                CheckBox(app, "Alpha");
+                string marked = Marked(app);
+                CheckBox(app, marked);
+                Assert.Equal(new[] { "Alpha", marked, "Once" }.OrderBy(s => s), App.Descriptions("completed"));
+                Assert.Equal(new[] { "Bravo", "Charlie", "Water plants" }.Where(s => s != marked), App.Descriptions());
             }
         }
 
@@ -180,13 +225,22 @@ namespace Tests
         {
             using (App app = new App())
             {
-                Complete(app, "Back");
+                foreach (string task in new[] { "Back", "Stay", "Last" })
+                    Complete(app, task);
                 app.Select("completed");
                 app.Current("Back");
                 app.Expect<frmAddAction>(f => App.Ok(f));
                 app.Click("unCompleteActionToolStripMenuItem");
                 Assert.Equal(new[] { "Back" }, App.Descriptions());
-                Assert.Empty(App.Rows("completed"));
+                Assert.Equal(new[] { "Last", "Stay" }, App.Descriptions("completed"));
+
+                // Again at once, on the row that the grid marks, with the cell's editor open.
+                string marked = Marked(app);
+                app.Grid.BeginEdit(true);
+                app.Expect<frmAddAction>(f => App.Ok(f));
+                app.Click("unCompleteActionToolStripMenuItem");
+                Assert.Equal(new[] { "Back", marked }.OrderBy(s => s), App.Descriptions());
+                Assert.Equal(new[] { "Last", "Stay" }.Where(s => s != marked), App.Descriptions("completed"));
             }
         }
 
@@ -309,6 +363,11 @@ namespace Tests
             app.AddTask(description);
             app.Current(description);
             app.Click("tbtCompleted");
+        }
+
+        private static string Marked(App app)
+        {
+            return app.Grid.CurrentRow.Cells[3].Value.ToString();
         }
 
         private static void Every2Days(frmAddAction f)

@@ -236,6 +236,8 @@ namespace EasyTask_Manager
         {
             if (dataGridView1.RowCount > 0)
             {
+                // A cell edit still open on the row is ended, or Mono keeps it after the row is gone.
+                dataGridView1.EndEdit();
                 frmAddAction frmAct = new frmAddAction();
                 frmAct.Text = "Un-Complete Action";
                 int rowindex = dataGridView1.CurrentRow.Index;
@@ -290,7 +292,7 @@ namespace EasyTask_Manager
                         this.actionsBindingSource.EndEdit();
                         this.actionsTableAdapter.Update(this.easyTaskDataSet);
                         this.actionsTableAdapter.Fill(this.easyTaskDataSet.actions);
-                        this.CompletedBS.RemoveCurrent();
+                        this.CompletedDataSet.completed.FindByid(rowId).Delete();
                         this.CompletedBS.EndEdit();
                         this.completedTableAdapter.Update(this.CompletedDataSet.completed);
                     }
@@ -345,7 +347,7 @@ namespace EasyTask_Manager
                         string wifiStr = "C<:>" + dataGridView1[3, rowindex].Value.ToString() + "<:>" + dataGridView1[7, rowindex].Value.ToString() + "<:>" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss zz00") + "<:><:>";
                         wifiRec.WriteLine(wifiStr);
                         wifiRec.Close();
-                        actionsBindingSource.RemoveCurrent();
+                        easyTaskDataSet.actions.FindByid(rowId).Delete();
                         this.actionsBindingSource.EndEdit();
                         this.actionsTableAdapter.Update(this.easyTaskDataSet.actions);
                         this.completedTableAdapter.Fill(this.CompletedDataSet.completed);

@@ -149,6 +149,9 @@ namespace EasyTask_Manager
 
         private void dataGridView1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            // The double-click's second click opens the grid's own cell edit under Mono; it is
+            // ended here so that it does not stay open through the dialog and the reload.
+            dataGridView1.EndEdit();
             actionsBindingSource.EndEdit();
             // Update data to reflect any changes
             actionsTableAdapter.Update(this.easyTaskDataSet);

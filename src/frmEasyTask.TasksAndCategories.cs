@@ -100,7 +100,7 @@ namespace EasyTask_Manager
                     {                        
                         // Completed tasks come from a separate dataset, so the grid is rebound
                         // away from actionsBindingSource and its filter, to CompletedBS, whose
-                        // current row Un-Complete removes.
+                        // rows Un-Complete removes.
                         dataGridView1.DataSource = CompletedBS;
                         unCompleteActionToolStripMenuItem.Enabled = true;
                         dataGridView1.Columns[1].Visible = false;
@@ -424,18 +424,21 @@ namespace EasyTask_Manager
                 string res = MessageBox.Show("Are you sure you want to delete this Action?", "Delete Action", MessageBoxButtons.YesNo, MessageBoxIcon.Question).ToString();
                 if (res == "Yes")
                 {
-                    // In the Completed view the grid shows CompletedBS, so its current row is the
-                    // one removed; it was logged when it was completed.
+                    // The task is the one the grid marks current, looked up by the id in column 0;
+                    // the binding source's current row can differ from it under Mono. A cell edit
+                    // still open on the row is ended first, or Mono keeps it after the row is gone.
+                    dataGridView1.EndEdit();
+                    int gCurRow = dataGridView1.CurrentRow.Index;
+                    int rowId = Convert.ToInt32(dataGridView1[0, gCurRow].Value.ToString());
+                    // In the Completed view the grid shows CompletedBS, so the row is removed from
+                    // the completed table; it was logged when it was completed.
                     if (selectedCategory == "completed")
                     {
-                        CompletedBS.RemoveCurrent();
+                        CompletedDataSet.completed.FindByid(rowId).Delete();
                         CompletedBS.EndEdit();
                         completedTableAdapter.Update(CompletedDataSet.completed);
                         return;
                     }
-                    // The row index is taken before the delete, because RemoveCurrent moves the
-                    // current row.
-                    int gCurRow = dataGridView1.CurrentRow.Index;
                     //Save activity to the propper file                   
                     string fdel = delFile();
                     StreamWriter ftdel = File.AppendText(fdel);
@@ -453,7 +456,7 @@ namespace EasyTask_Manager
 
                     // The log is written before the row is removed, while the grid cells can still
                     // be read.
-                    actionsBindingSource.RemoveCurrent();
+                    easyTaskDataSet.actions.FindByid(rowId).Delete();
                     actionsBindingSource.EndEdit();
                     actionsTableAdapter.Update(easyTaskDataSet.actions);
                 }
@@ -521,6 +524,8 @@ namespace EasyTask_Manager
         {
             if (dataGridView1.RowCount > 0)
             {
+                // A cell edit still open on the row is ended, or Mono keeps it after the row is gone.
+                dataGridView1.EndEdit();
                 int curRow = dataGridView1.CurrentRow.Index;
                 int rowId = Convert.ToInt32(dataGridView1[0, curRow].Value.ToString());
 
@@ -560,7 +565,7 @@ namespace EasyTask_Manager
                     fwwifi.WriteLine(strd);
                     fwwifi.Close();
 
-                    actionsBindingSource.RemoveCurrent();
+                    easyTaskDataSet.actions.FindByid(rowId).Delete();
                     actionsBindingSource.EndEdit();
                     actionsTableAdapter.Update(easyTaskDataSet.actions);
 
