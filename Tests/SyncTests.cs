@@ -152,7 +152,9 @@ namespace Tests
                     bool elsewhere = false;
                     app.Get<easyTaskDataSet>("easyTaskDataSet").actions.RowChanged += (sender, e) => elsewhere |= Thread.CurrentThread.ManagedThreadId != window;
 
-                    // The first phone is paired without a question; a D line after T lines removes the task it names.
+                    // The first phone is paired without a question; a D line after T lines removes the task it names, and C
+                    // completes it, while a view that does not show them is open.
+                    app.Select("inbox");
                     string answer = Phone(app, "H<:>phone1", "C<:>Complete me<:>",
                         "T<:>Edit me<:>Work<:>Car<:>None<:>1<:>0000-00-00 00:00:00<:>0000-00-00 00:00:00<:>2099-01-01 00:00:00<:>changed<:><:><:>" + oid,
                         "T<:>Phone task<:>Garden<:>Car<:>Someday<:>3<:>2030-05-01 00:00:00<:>0000-00-00 00:00:00<:>2030-01-01 00:00:00<:>from phone<:><:><:>PHONEID00001",
@@ -219,6 +221,7 @@ namespace Tests
                     new[] { "description", "project", "context", "notes", "extra1", "extra3", "extra2" }.Select(c => rows[0][c]));
                 Assert.Equal(new object[] { "Beta", "beta notes", "BETAID00001", new DateTime(2030, 5, 1) }, new[] { "description", "notes", "extra2", "dueDate" }.Select(c => rows[1][c]));
 
+                app.Select("inbox");
                 Remote(app, "D", "Beta", "", "x");
                 Remote(app, "C", "Gamma");
                 Assert.Equal(new[] { "Alpha renamed" }, App.Descriptions());

@@ -531,13 +531,33 @@ namespace EasyTask_Manager
 							count = dv2.Find(checker);
 							if (count > -1)
 							{
-								count = this.actionsBindingSource.Find("extra2", checker);
-								if (count > -1 && count < actionsBindingSource.Count)
+								try
+								{
+									dv2[count].Delete();
+								}
+								catch
 								{
 
+								}
+								actionsBindingSource.EndEdit();
+								try
+								{
+									actionsTableAdapter.Update(this.easyTaskDataSet.actions);
+								}
+								catch
+								{
+
+								}
+							}
+							else
+							{
+
+								count = dv.Find(taskName);
+								if (count > -1)
+								{
 									try
 									{
-										actionsBindingSource.RemoveAt(count);
+										dv[count].Delete();
 									}
 									catch
 									{
@@ -551,37 +571,6 @@ namespace EasyTask_Manager
 									catch
 									{
 
-									}
-
-								}
-							}
-							else
-							{
-
-								count = dv.Find(taskName);
-								if (count > -1)
-								{
-									count = this.actionsBindingSource.Find("description", taskName);
-									if (count > -1 && count < actionsBindingSource.Count)
-									{
-
-										try
-										{
-											actionsBindingSource.RemoveAt(count);
-										}
-										catch
-										{
-
-										}
-										actionsBindingSource.EndEdit();
-										try
-										{
-											actionsTableAdapter.Update(this.easyTaskDataSet.actions);
-										}
-										catch
-										{
-
-										}
 									}
 								}
 							}
@@ -607,11 +596,9 @@ namespace EasyTask_Manager
 								this.completedTableAdapter.Update(this.easyTaskDataSet);
 								this.completedTableAdapter.Fill(this.CompletedDataSet.completed);
 
-								count = this.actionsBindingSource.Find("description", taskName);
-
 								try
 								{
-									actionsBindingSource.RemoveAt(count);
+									dv[count].Delete();
 								}
 								catch
 								{

@@ -485,19 +485,19 @@ namespace EasyTask_Manager
 				onlineId = MissingOnlineId;
 
 			if (byOnlineId.Find(onlineId) > -1)
-				removeAction("extra2", onlineId);
+				removeAction(byOnlineId, onlineId);
 			else if (byDescription.Find(description) > -1)
-				removeAction("description", description);
+				removeAction(byDescription, description);
 		}
 
-		private void removeAction(string property, string key)
+		private void removeAction(DataView view, string key)
 		{
-			int position = actionsBindingSource.Find(property, key);
-			if (position > -1 && position < actionsBindingSource.Count)
+			int position = view.Find(key);
+			if (position > -1)
 			{
 				try
 				{
-					actionsBindingSource.RemoveAt(position);
+					view[position].Delete();
 				}
 				catch
 				{
@@ -533,10 +533,9 @@ namespace EasyTask_Manager
 			completedTableAdapter.Update(this.easyTaskDataSet);
 			completedTableAdapter.Fill(CompletedDataSet.completed);
 
-			int position = actionsBindingSource.Find("description", description);
 			try
 			{
-				actionsBindingSource.RemoveAt(position);
+				byDescription[index].Delete();
 			}
 			catch
 			{
